@@ -1,0 +1,24 @@
+using BradaVio.ScannerApp.DataDisplay;
+using BradaVio.BaseInterface;
+using BradaVio.Collections;
+using BradaVio.Messages;
+using BradaVio.Messages.WebReferenceStation;
+using BradaVio.Messages.FrontEnd.Scanner;
+using BradaVio.Interfaces.Scanner;
+using BradaVio.Helpers;
+using BradaVio.ScannerApp.PidsDisplay;
+
+namespace BradaVio.ScannerApp
+{
+    /// <summary>
+    /// Empty subclass that gives the ScannerApp namespace its own UIBase name; all behaviour comes
+    /// from the DataDisplay base class.
+    /// </summary>
+    class UIBase : BradaVio.ScannerApp.DataDisplay.UIBase
+    {
+        public UIBase()
+            : base()
+        {
+        }
+    }
+}
