@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.IO;
 using System.Resources;
-using BradaVio.ScannerApp.DataDisplay.UIBase;
+using static BradaVio.ScannerApp.DataDisplay.UIBase;
 using System.Drawing.Imaging;
 
 namespace BradaVio.ScannerApp

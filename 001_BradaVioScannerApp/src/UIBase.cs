@@ -1,11 +1,5 @@
 using BradaVio.ScannerApp.DataDisplay;
-using BradaVio.BaseInterface;
-using BradaVio.Collections;
-using BradaVio.Messages;
-using BradaVio.Messages.WebReferenceStation;
-using BradaVio.Messages.FrontEnd.Scanner;
 using BradaVio.Interfaces.Scanner;
-using BradaVio.Helpers;
 using BradaVio.ScannerApp.PidsDisplay;
 
 namespace BradaVio.ScannerApp

@@ -19,6 +19,16 @@ namespace BradaVio.ScannerBridge
 		/// <summary>
 		/// Potential shut down SSM event received
 		/// </summary>
-		Shutdown = 2
+		Shutdown = 2,
+
+		/// <summary>
+		/// The vehicle details were confirmed.
+		/// </summary>
+		VehicleDetailsConfirmed = 3,
+
+		/// <summary>
+		/// No vehicle is confirmed yet.
+		/// </summary>
+		NotReady = 4
 	}
 }

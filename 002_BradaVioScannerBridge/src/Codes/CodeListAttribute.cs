@@ -1,5 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
-using BradaVio.Interfaces.ActionSelectionJALTALOR;
+using BradaVio.Interfaces.ActionSelectionSMK;
 
 namespace BradaVio.ScannerBridge.Codes
 {

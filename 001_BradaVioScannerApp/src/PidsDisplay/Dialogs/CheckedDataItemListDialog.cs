@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
-using BradaVio.ScannerApp.DataDisplay.UIBase;
+using static BradaVio.ScannerApp.DataDisplay.UIBase;
 using BradaVio.ScannerApp.DataDisplay;
 
 namespace BradaVio.ScannerApp.PidsDisplay.Dialogs {

@@ -1,0 +1,78 @@
+using System;
+using BradaVio.Interfaces.ActionSelectionSMK;
+using BradaVio.Interfaces.Troubleshooter;
+
+namespace BradaVio.ScannerBridge
+{
+	/// <summary>
+	/// Passes the kernel's troubleshooter events on to the troubleshooter plug-in.
+	/// </summary>
+	internal class TroubleshooterBridge : UserInteractor, ITroubleshooterBridge
+	{
+		private int m_pidRefreshInterval;
+
+		/// <summary>
+		/// Raised when a functional test ends.
+		/// </summary>
+		public event EventHandler FunctionalTestEnd;
+
+		/// <summary>
+		/// Raised when the troubleshooter starts.
+		/// </summary>
+		public event EventHandler TroubleshooterStart;
+
+		/// <summary>
+		/// Raised when the troubleshooter stops.
+		/// </summary>
+		public event EventHandler TroubleshooterStop;
+
+		/// <summary>
+		/// Raised when a PID value the troubleshooter shows is updated; Message is the kernel's text.
+		/// </summary>
+		public event EventHandler<PidValueUpdateEventArgs> PidValueUpdate;
+
+		/// <summary>
+		/// Raised when the troubleshooter meets an error it cannot go on from.
+		/// </summary>
+		public event EventHandler<MessageEventArgs> FatalError;
+
+		/// <summary>
+		/// Gets or sets how often, in milliseconds, the troubleshooter's PID values are refreshed.
+		/// The value is only kept.
+		/// </summary>
+		public int PidRefreshInterval
+		{
+			get { return m_pidRefreshInterval; }
+			set { m_pidRefreshInterval = value; }
+		}
+
+		// Initialises the bridge with the event sink
+		internal void SetupEventSinkHandlers(ref IAssmkEventSink eventSink)
+		{
+			eventSink.Troubleshooter = new TroubleshooterCallback(OnTroubleshooter);
+		}
+
+		// Unknown event names are ignored.
+		private void OnTroubleshooter(string eventName, string message)
+		{
+			switch (eventName)
+			{
+				case "start":
+					RaiseEvent(TroubleshooterStart);
+					break;
+				case "stop":
+					RaiseEvent(TroubleshooterStop);
+					break;
+				case "functionaltestend":
+					RaiseEvent(FunctionalTestEnd);
+					break;
+				case "pidvalue":
+					RaiseEvent(PidValueUpdate, new PidValueUpdateEventArgs(message));
+					break;
+				case "fatalerror":
+					RaiseEvent(FatalError, new MessageEventArgs(message));
+					break;
+			}
+		}
+	}
+}

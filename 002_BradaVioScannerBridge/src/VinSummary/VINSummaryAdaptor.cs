@@ -1,0 +1,75 @@
+using System;
+using BradaVio.Interfaces.ActionSelectionSMK;
+
+namespace BradaVio.ScannerBridge.VinSummary
+{
+	/// <summary>
+	/// Adapts the kernel's VIN summary to the UI and hands the user's confirmation back.
+	/// </summary>
+	public class VINSummaryAdaptor : UserInteractor
+	{
+		private VINSummary m_vinSummary;
+
+		/// <summary>
+		/// Raised when the kernel shows a VIN summary; it waits until SetResponse.
+		/// </summary>
+		public event EventHandler<VINSummaryAvailableEventArgs> VINSummaryAvailable;
+
+		/// <summary>
+		/// Raised when the user confirms the vehicle.
+		/// </summary>
+		public event EventHandler<VehicleConfirmedEventArgs> VehicleConfirmed;
+
+		/// <summary>
+		/// The last summary the kernel sent; null after CreateVINSummaryInfo.
+		/// </summary>
+		public VINSummary VINSummary
+		{
+			get { return m_vinSummary; }
+		}
+
+		// Initialises the bridge with the event sink
+		internal void SetupEventSinkHandlers(ref IAssmkEventSink eventSink)
+		{
+			eventSink.VINSummary = new VINSummaryCallback(OnVINSummary);
+		}
+
+		// Returns 1 when the vehicle is confirmed, 0 otherwise.
+		private int OnVINSummary(int summaryType, string vin, string make, string[] questions, string[] answers)
+		{
+			m_vinSummary = new VINSummary(summaryType, vin, make, questions, answers);
+			return Ask(VINSummaryAvailable, new VINSummaryAvailableEventArgs(m_vinSummary), 0);
+		}
+
+		/// <summary>
+		/// Starts a fresh summary before a vehicle selection run.
+		/// </summary>
+		public void CreateVINSummaryInfo()
+		{
+			m_vinSummary = null;
+		}
+
+		/// <summary>
+		/// Answers the VIN summary. VehicleDetailsConfirmed raises VehicleConfirmed and confirms
+		/// the vehicle, Yes confirms it, any other response does not.
+		/// </summary>
+		/// <param name="response">The user's response.</param>
+		/// <param name="vehicleDetails">The vehicle's description.</param>
+		public void SetResponse(VINSummaryResponse response, string vehicleDetails)
+		{
+			switch (response)
+			{
+				case VINSummaryResponse.VehicleDetailsConfirmed:
+					RaiseEvent(VehicleConfirmed, new VehicleConfirmedEventArgs(vehicleDetails));
+					Answer(1);
+					break;
+				case VINSummaryResponse.Yes:
+					Answer(1);
+					break;
+				default:
+					Answer(0);
+					break;
+			}
+		}
+	}
+}
