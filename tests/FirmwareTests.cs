@@ -9,8 +9,8 @@ using Xunit;
 namespace Scanner.Tests
 {
 	/// <summary>
-	/// The firmware download paths, on the stand-in tool and the Firmware folder the tests ship
-	/// (version 2.0).
+	/// The firmware download paths, on the stand-in tool and the Firmware folder the program ships
+	/// (version 3.2.1).
 	/// </summary>
 	public class FirmwareTests : IDisposable, IFirmwareUpdateUI
 	{
@@ -35,7 +35,7 @@ namespace Scanner.Tests
 			m_harness.WriteToolState("firmware=1.0");
 			Download(false);
 			Assert.Equal(new[] { "Confirmed?", "Show", "100", "Hide", "Success" }, m_calls.FindAll(c => !c.StartsWith("Progress")));
-			Assert.Equal("2.0", ScanTool.FirmwareVersion);
+			Assert.Equal("3.2.1", ScanTool.FirmwareVersion);
 		}
 
 		[Fact]
@@ -44,7 +44,7 @@ namespace Scanner.Tests
 			m_harness.WriteToolState("firmware=1.0");
 			m_confirm = false;
 			Download(false);
-			m_harness.WriteToolState("firmware=2.0");
+			m_harness.WriteToolState("firmware=3.2.1");
 			Download(false);
 			Assert.Equal(new[] { "Confirmed?" }, m_calls);
 		}
@@ -52,7 +52,7 @@ namespace Scanner.Tests
 		[Fact]
 		public void ForcedDownloadAsksTheUserEvenWhenVersionsAreEqual()
 		{
-			m_harness.WriteToolState("firmware=2.0");
+			m_harness.WriteToolState("firmware=3.2.1");
 			Download(true);
 			Assert.Equal("Sure?", m_calls[0]);
 			Assert.Equal("Success", m_calls[m_calls.Count - 1]);
@@ -94,7 +94,7 @@ namespace Scanner.Tests
 		[Fact]
 		public void FaultyToolReportsVxdOnlyAndRestoreRepairsIt()
 		{
-			m_harness.WriteToolState("firmware=2.0\nfault=true");
+			m_harness.WriteToolState("firmware=3.2.1\nfault=true");
 			EcStreamFirmwareManager manager = m_harness.Scanner.EcStreamFirmwareManager;
 			Assert.Equal(SsmFirmwareDownloadFlags.VxdOK, manager.GetSSMFirmwareStatus());
 			new EcStreamFirmwareDownloadAdaptor().RestoreFirmware(m_harness.Scanner, this);

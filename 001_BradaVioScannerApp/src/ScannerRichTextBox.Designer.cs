@@ -9,7 +9,7 @@ namespace BradaVio.ScannerApp
         /// </summary>
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.WebBrowser m_webBrowser;
-        private string m_taggedText;
+        private string m_taggedText = string.Empty;
         private string m_htmlText;
         private readonly string m_watermarkImageFilename = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "tempgiffile.gif");
         private System.Windows.Forms.HorizontalAlignment m_alignment;

@@ -99,6 +99,7 @@ namespace BradaVio.ScannerApp
         private System.Windows.Forms.ToolStripMenuItem m_saveToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem m_screenshotToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem m_collectedDataToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem m_loadToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripMenuItem1;
         private System.Windows.Forms.ToolStripMenuItem m_toolStripMenuItem3;
         private System.Windows.Forms.ToolStripMenuItem m_screenToolStripMenuItem;
@@ -1782,6 +1783,7 @@ namespace BradaVio.ScannerApp
             this.m_saveToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.m_screenshotToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.m_collectedDataToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.m_loadToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
             this.m_toolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
             this.m_screenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -1840,6 +1842,7 @@ namespace BradaVio.ScannerApp
             // 
             this.m_fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.m_saveToolStripMenuItem,
+            this.m_loadToolStripMenuItem,
             this.toolStripMenuItem1,
             this.m_toolStripMenuItem3});
             this.m_fileToolStripMenuItem.Name = "m_fileToolStripMenuItem";
@@ -1869,6 +1872,13 @@ namespace BradaVio.ScannerApp
             this.m_collectedDataToolStripMenuItem.Size = new System.Drawing.Size(155, 22);
             this.m_collectedDataToolStripMenuItem.Text = "Collected &Data";
             this.m_collectedDataToolStripMenuItem.Click += new System.EventHandler(this.m_collectedDataToolStripMenuItem_Click);
+            // 
+            // m_loadToolStripMenuItem
+            // 
+            this.m_loadToolStripMenuItem.Name = "m_loadToolStripMenuItem";
+            this.m_loadToolStripMenuItem.Size = new System.Drawing.Size(190, 22);
+            this.m_loadToolStripMenuItem.Text = "Load Collected Data...";
+            this.m_loadToolStripMenuItem.Click += new System.EventHandler(this.m_loadToolStripMenuItem_Click);
             // 
             // toolStripMenuItem1
             // 
