@@ -1,5 +1,5 @@
 using System;
-using System.Windows.Forms;
+using System.Timers;
 
 namespace BradaVio.ScannerApp.DataDisplay
 {
@@ -15,21 +15,21 @@ namespace BradaVio.ScannerApp.DataDisplay
 
 		private static long s_limit = ReadLimit();
 		private static bool s_low;
-		private static Timer s_timer;
-		private static EventHandler s_memoryLow;
+		private static System.Windows.Forms.Timer s_timer;
+		private static ElapsedEventHandler s_memoryLow;
 
 		/// <summary>
 		/// Raised on the UI thread when memory use passed the limit; the first handler added starts
 		/// the checks.
 		/// </summary>
-		public static event EventHandler MemoryLow
+		public static event ElapsedEventHandler MemoryLow
 		{
 			add
 			{
 				s_memoryLow += value;
 				if (s_timer == null)
 				{
-					s_timer = new Timer();
+					s_timer = new System.Windows.Forms.Timer();
 					s_timer.Interval = CHECK_INTERVAL;
 					s_timer.Tick += OnTick;
 					s_timer.Start();
@@ -71,7 +71,7 @@ namespace BradaVio.ScannerApp.DataDisplay
 			{
 				s_low = true;
 				s_timer.Stop();
-				s_memoryLow(null, EventArgs.Empty);
+				s_memoryLow(null, null);
 				s_timer.Start();
 			}
 			else

@@ -345,9 +345,8 @@ namespace BradaVio.ScannerApp.PidsDisplay
         void m_dataSource_DataCollectionStarted(object sender, EventArgs e)
         {
             DataDisplaySystem.RecordOrPlaybackState = RecordOrPlaybackState.Recording;
-            // Low memory uses the same handler as the timeout, so it shows the timeout text with
-            // reasonIsMemoryLow false, and RelaxLimit is never called on this path.
-            MemoryMonitor.MemoryLow += OnCollectingDataItemsTooLong;
+            MemoryMonitor.MemoryLow += OnMemoryLow;
+            m_collectionTimer.Start();
         }
 
         /// <summary>
@@ -355,7 +354,7 @@ namespace BradaVio.ScannerApp.PidsDisplay
         /// </summary>
         protected override void FireExitedDataItemDisplay()
         {
-            MemoryMonitor.MemoryLow -= OnCollectingDataItemsTooLong;
+            MemoryMonitor.MemoryLow -= OnMemoryLow;
             m_collectionTimer.Stop();
 
             base.FireExitedDataItemDisplay();

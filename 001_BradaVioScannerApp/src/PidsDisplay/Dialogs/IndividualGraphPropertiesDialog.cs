@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using BradaVio.Graphs;
-using BradaVio.ScannerApp.DataDisplay;
 
 namespace BradaVio.ScannerApp.PidsDisplay.Dialogs
 {
