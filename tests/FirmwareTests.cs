@@ -102,23 +102,23 @@ namespace Scanner.Tests
 			Assert.DoesNotContain("Sure?", m_calls);
 		}
 
-		public void UpdateProgress(int progressValue, string statusText, string filename)
+		void IFirmwareUpdateUI.UpdateProgress(int progressValue, string statusText, string filename)
 		{
 			m_calls.Add(progressValue == 100 ? "100" : "Progress");
 		}
 
-		public void ShowProgress() { m_calls.Add("Show"); }
-		public void HideProgress() { m_calls.Add("Hide"); }
-		public bool FirmwareDownloadConfirmed() { m_calls.Add("Confirmed?"); return m_confirm; }
-		public void ShowDownloadSuccessMessage() { m_calls.Add("Success"); }
-		public void ShowDownloadFailureMessage() { m_calls.Add("Failure"); }
-		public void ShowShutdownScannerFirstRequestMessage() { m_calls.Add("Busy"); }
-		public bool UserConfirmsDownload() { m_calls.Add("Sure?"); return m_confirm; }
-		public SsmFirmwareDownloadFlags GetSSMFirmwareStatus() { return m_harness.Scanner.EcStreamFirmwareManager.GetSSMFirmwareStatus(); }
-		public void ShowFirmwareRestoreMessage() { }
-		public void ForceFirmwareRestore() { }
+		void IFirmwareUpdateUI.ShowProgress() { m_calls.Add("Show"); }
+		void IFirmwareUpdateUI.HideProgress() { m_calls.Add("Hide"); }
+		bool IFirmwareUpdateUI.FirmwareDownloadConfirmed() { m_calls.Add("Confirmed?"); return m_confirm; }
+		void IFirmwareUpdateUI.ShowDownloadSuccessMessage() { m_calls.Add("Success"); }
+		void IFirmwareUpdateUI.ShowDownloadFailureMessage() { m_calls.Add("Failure"); }
+		void IFirmwareUpdateUI.ShowShutdownScannerFirstRequestMessage() { m_calls.Add("Busy"); }
+		bool IFirmwareUpdateUI.UserConfirmsDownload() { m_calls.Add("Sure?"); return m_confirm; }
+		SsmFirmwareDownloadFlags IFirmwareUpdateUI.GetSSMFirmwareStatus() { return m_harness.Scanner.EcStreamFirmwareManager.GetSSMFirmwareStatus(); }
+		void IFirmwareUpdateUI.ShowFirmwareRestoreMessage() { }
+		void IFirmwareUpdateUI.ForceFirmwareRestore() { }
 
-		public bool ShouldRetryAfterNoConnection()
+		bool IFirmwareUpdateUI.ShouldRetryAfterNoConnection()
 		{
 			m_calls.Add("Retry?");
 			if (m_stateOnRetry != null)
