@@ -108,6 +108,8 @@ namespace BradaVio.ScannerApp
 			if (m_titleControl != null)
 			{
 				m_titleControl.Font = new Font(Font, FontStyle.Bold);
+				// Mono draws no text in a label shorter than its font's height plus one.
+				m_titleControl.Height = Math.Max(m_titleControl.Height, m_titleControl.Font.Height + 1);
 			}
 		}
 	}

@@ -9,7 +9,7 @@ using BradaVioXt.XtUtilities;
 namespace BradaVio.ScannerApp
 {
     /// <summary>
-    /// Writes a short trace of each of the scanner's events to the breadcrumb recorder, until Close.
+    /// Writes a short trace of each of the scanner's events to the breadcrumb recorder.
     /// </summary>
     internal class BreadcrumbListener
     {
@@ -45,19 +45,12 @@ namespace BradaVio.ScannerApp
         }
 
         /// <summary>
-        /// Stops listening to the scanner; AddTrace still records.
+        /// Ends the trail of a scanner run. The module stops and runs the scanner again with the
+        /// same listener, so listening goes on.
         /// </summary>
         public void Close()
         {
-            m_menuAdaptor.MenuAvailable -= OnMenuAvailable;
-            m_scanner.MessageAdaptor.MessageAvailable -= OnMessageAvailable;
-            m_scanner.LoadingDatabaseStarted -= OnLoadingDatabaseStarted;
-            m_scanner.LoadingDatabaseFinished -= OnLoadingDatabaseFinished;
-            m_scanner.EnteringStateMachine -= OnEnteringStateMachine;
-            m_scanner.LeavingStateMachine -= OnLeavingStateMachine;
-            m_scanner.ScannerHardwareDisconnected -= OnScannerHardwareDisconnected;
-            m_scanner.VINSummaryAdaptor.VINSummaryAvailable -= OnVINSummaryAvailable;
-            m_scanner.CodeListAdaptor.CodeListAvailable -= OnCodeListAvailable;
+            AddTrace("Scanner stopped");
         }
 
         private void OnMenuAvailable(object sender, MenuAvailableEventArgs e)

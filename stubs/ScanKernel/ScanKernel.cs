@@ -193,6 +193,7 @@ namespace BradaVio.ScanKernel
 					string[] lines = Children(e, "line").ConvertAll(l => l.InnerText).ToArray();
 					LCDCallback lcd = m_sink.LCDUpdate;
 					if (lcd != null) lcd(lines);
+					if (!Sleep(Int(e, "duration", 0, 0))) return Flow.End;
 					return After();
 				}
 				case "led":
@@ -373,7 +374,7 @@ namespace BradaVio.ScanKernel
 					case "codelist": Only(e, "code"); break;
 					case "dtcstatus": Only(e, "dtc", "error"); Children(e, "dtc").ForEach(d => { Int(d, "type", 0, 0, 4); Int(d, "state", 0, 0, 6); }); break;
 					case "vinsummary": Int(e, "style", 1, int.MinValue); Only(e, "item"); break;
-					case "lcd": Only(e, "line"); break;
+					case "lcd": Only(e, "line"); Int(e, "duration", 0, 0); break;
 					case "led": Int(e, "index", 255, 0, 255); Int(e, "state", 0, 0, 255); break;
 					case "pids":
 						Int(e, "interval", 200, 0); Int(e, "lostAfter", 0, 0); Only(e, "pid");

@@ -51,7 +51,9 @@ namespace BradaVio.ScannerBridge.VinSummary
 
 		/// <summary>
 		/// Answers the VIN summary. VehicleDetailsConfirmed raises VehicleConfirmed and confirms
-		/// the vehicle, Yes confirms it, any other response does not.
+		/// the vehicle, Yes confirms it, any other response does not. VehicleConfirmed is raised
+		/// on the caller's (the UI's) thread before the kernel goes on, so its handlers can listen
+		/// to the menus that follow.
 		/// </summary>
 		/// <param name="response">The user's response.</param>
 		/// <param name="vehicleDetails">The vehicle's description.</param>
@@ -60,7 +62,10 @@ namespace BradaVio.ScannerBridge.VinSummary
 			switch (response)
 			{
 				case VINSummaryResponse.VehicleDetailsConfirmed:
-					RaiseEvent(VehicleConfirmed, new VehicleConfirmedEventArgs(vehicleDetails));
+					if (VehicleConfirmed != null)
+					{
+						VehicleConfirmed(this, new VehicleConfirmedEventArgs(vehicleDetails));
+					}
 					Answer(1);
 					break;
 				case VINSummaryResponse.Yes:
