@@ -325,8 +325,10 @@ namespace BradaVio.ScanKernel
 				if (sample == null) return Flow.Next;
 				if (lostAfter > 0 && sent >= lostAfter)
 				{
-					sample(null); // data lost
-					return After();
+					// The data is lost: the stream stays open, with no data, until it is stopped.
+					if (sample(null) == 1 || m_stop) return After();
+					if (!Sleep(interval)) return Flow.End;
+					continue;
 				}
 				double[] values = new double[pids.Count];
 				for (int i = 0; i < pids.Count; i++) values[i] = chosen[i] ? Current(pids[i]) : double.NaN;

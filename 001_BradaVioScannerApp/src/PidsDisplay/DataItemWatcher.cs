@@ -85,7 +85,7 @@ namespace BradaVio.ScannerApp.PidsDisplay
                     }
                     // With, for example, current sample 100 and 20 samples after trigger, this
                     // fires when SampleCount reaches 120.
-                    if ( m_sampleToFireAt == m_displayData.SampleCount )
+                    if ( m_sampleToFireAt != SAMPLE_TO_FIRE_AT_NOT_SET && m_displayData.SampleCount >= m_sampleToFireAt )
                     {
                         OnTriggerHit();
                         m_sampleToFireAt = SAMPLE_TO_FIRE_AT_NOT_SET;

@@ -24,6 +24,7 @@ namespace BradaVio.ScannerBridge.Pids
 		private volatile bool m_pausePidsUpdate;
 		private volatile bool m_stopReading;
 		private volatile bool m_collecting;
+		private bool m_dataLost;
 
 		/// <summary>
 		/// Raised when a PID list arrived from the kernel, or a file was loaded.
@@ -173,8 +174,16 @@ namespace BradaVio.ScannerBridge.Pids
 		public void LoadBuffer(string fileName)
 		{
 			new PidCollectionBufferFileSerializer(fileName).Load(this);
-			RaiseEvent(PidDataLoaded);
-			RaiseEvent(PidFileDataLoaded);
+			// Raised on the caller's (the UI's) thread before this returns, as the caller goes on
+			// from the display these events show.
+			if (PidDataLoaded != null)
+			{
+				PidDataLoaded(this, EventArgs.Empty);
+			}
+			if (PidFileDataLoaded != null)
+			{
+				PidFileDataLoaded(this, EventArgs.Empty);
+			}
 		}
 
 		/// <summary>
@@ -223,15 +232,20 @@ namespace BradaVio.ScannerBridge.Pids
 			SetContents(names, units, displayHints, new List<double[]>());
 			m_stopReading = false;
 			m_collecting = false;
+			m_dataLost = false;
 			RaiseEvent(PidDataLoaded);
 		}
 
-		// A null sample means the data was lost.
+		// A null sample means the data was lost; DataLost is raised for the first.
 		private int OnPidSample(double[] values)
 		{
 			if (values == null)
 			{
-				RaiseEvent(DataLost);
+				if (!m_dataLost)
+				{
+					m_dataLost = true;
+					RaiseEvent(DataLost);
+				}
 			}
 			else
 			{
