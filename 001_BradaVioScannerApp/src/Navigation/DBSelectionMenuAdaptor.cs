@@ -89,7 +89,9 @@ namespace BradaVio.ScannerApp.Navigation
                     m_tree = tree;
                 }
             }
-            catch (Exception e) when (e is IOException || e is XmlException || e is ApplicationException || e is FormatException)
+            // The loader throws OverflowException for a response-number too large.
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is XmlException || e is ApplicationException ||
+                e is FormatException || e is OverflowException)
             {
                 m_tree = null;
             }
@@ -168,6 +170,12 @@ namespace BradaVio.ScannerApp.Navigation
                 m_firstKernelMenuId = menu.Id;
             }
             int answer = base.ShowMenu(sender, menu);
+            if (m_autoNavigationFilter.SwitchToTreeInfoText != null)
+            {
+                // The kernel goes on once SwitchToTreeView has been handled, so the tree view set
+                // up there hears the menus that follow.
+                Ask<EventArgs>(delegate { Answer(answer); }, EventArgs.Empty, answer);
+            }
             if (answer == (int)MenuResponse.Back && menu.Id == m_firstKernelMenuId)
             {
                 RaiseEvent(ReturnToSelectionMap);
