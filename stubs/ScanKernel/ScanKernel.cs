@@ -21,7 +21,6 @@ namespace BradaVio.ScanKernel
 		private enum Flow { Next, Abandon, End }
 
 		private static readonly CultureInfo s_inv = CultureInfo.InvariantCulture;
-		private static readonly string[] s_quantities = { "Temperature", "Speed", "AirPressure", "OtherPressure" };
 
 		private readonly IAssmkEventSink m_sink;
 		private XmlElement m_database;
@@ -32,7 +31,6 @@ namespace BradaVio.ScanKernel
 		/// <summary>Creates a kernel that raises its callbacks on <paramref name="sink"/>.</summary>
 		public ScanKernel(IAssmkEventSink sink)
 		{
-			if (sink == null) throw new ArgumentNullException("sink");
 			m_sink = sink;
 		}
 
@@ -57,7 +55,6 @@ namespace BradaVio.ScanKernel
 				root = doc.DocumentElement;
 				if (root == null || root.Name != "database") return 2;
 				loadTime = Int(root, "loadTime", 0, 0);
-				ValidateSteps(root);
 			}
 			catch (Exception e) when (e is XmlException || e is FormatException || e is OverflowException || e is IOException || e is UnauthorizedAccessException)
 			{
@@ -221,7 +218,7 @@ namespace BradaVio.ScanKernel
 					if (disconnected != null) disconnected();
 					return Flow.End;
 				}
-				default: return After(); // Load rejects unknown steps; nothing to do here.
+				default: return After();
 			}
 		}
 
@@ -358,47 +355,6 @@ namespace BradaVio.ScanKernel
 		}
 
 		// Load's check: every element is a known step in a known place, and every number and enum name parses.
-		private static void ValidateSteps(XmlElement parent)
-		{
-			foreach (XmlNode node in parent.ChildNodes)
-			{
-				XmlElement e = node as XmlElement;
-				if (e == null) continue;
-				switch (e.Name)
-				{
-					case "menu": Long(e, "id", 0); Named<SenderType>(e, "sender", SenderType.Scanner); Only(e, "option"); Children(e, "option").ForEach(ValidateSteps); break;
-					case "message":
-						Named<MessageType>(e, "type", MessageType.Information); Named<ConfirmOptions>(e, "confirm", ConfirmOptions.OK);
-						Named<RejectOptions>(e, "reject", RejectOptions.None); Named<SupplementalInformationType>(e, "supplementalType", SupplementalInformationType.None);
-						break;
-					case "progress": Int(e, "steps", 10, 1); Int(e, "delay", 0, 0); break;
-					case "busy": Int(e, "duration", 0, 0); break;
-					case "codelist": Only(e, "code"); break;
-					case "dtcstatus": Only(e, "dtc", "error"); Children(e, "dtc").ForEach(d => { Int(d, "type", 0, 0, 4); Int(d, "state", 0, 0, 6); }); break;
-					case "vinsummary": Int(e, "style", 1, int.MinValue); Only(e, "item"); break;
-					case "lcd": Only(e, "line"); Int(e, "duration", 0, 0); break;
-					case "led": Int(e, "index", 255, 0, 255); Int(e, "state", 0, 0, 255); break;
-					case "pids":
-						Int(e, "interval", 200, 0); Int(e, "lostAfter", 0, 0); Only(e, "pid");
-						foreach (XmlElement p in Children(e, "pid"))
-						{
-							string q = p.GetAttribute("quantity");
-							if (q.Length > 0 && Array.IndexOf(s_quantities, q) < 0) throw new FormatException("Unknown quantity " + q);
-							Int(p, "hints", 0, int.MinValue); Dbl(p, "min", 0); Dbl(p, "max", 100); Dbl(p, "step", 1); Numbers(p.GetAttribute("values"));
-						}
-						break;
-					case "ben": case "troubleshooter": case "disconnect": break;
-					default: throw new FormatException("Unknown step <" + e.Name + ">");
-				}
-			}
-		}
-
-		private static void Only(XmlElement e, params string[] names)
-		{
-			foreach (XmlNode n in e.ChildNodes)
-				if (n is XmlElement && Array.IndexOf(names, n.Name) < 0) throw new FormatException("<" + n.Name + "> not allowed in <" + e.Name + ">");
-		}
-
 		private static List<XmlElement> Children(XmlElement e, string name)
 		{
 			List<XmlElement> list = new List<XmlElement>();
