@@ -2,8 +2,8 @@ using System.Windows.Forms;
 
 namespace BradaVio.ScannerApp.DataDisplay
 {
-	/// <summary>
-	/// Shows the graph properties dialog of a data item.
-	/// </summary>
-	internal delegate DialogResult ShowPropertiesDialogHandler(IWin32Window parentForm, DataDisplaySystem displaySystem, int dataItemId);
+    /// <summary>
+    /// Shows the graph properties dialog of a data item.
+    /// </summary>
+    internal delegate DialogResult ShowPropertiesDialogHandler(IWin32Window parentForm, DataDisplaySystem displaySystem, int dataItemId);
 }
