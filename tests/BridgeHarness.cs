@@ -26,12 +26,6 @@ namespace Scanner.Tests
 			Environment.SetEnvironmentVariable("SCANNER_TOOL_STATE", Path.Combine(Folder, "tool.state"));
 			Scanner = new BradaVio.ScannerBridge.Scanner(this);
 			Scanner.MenuAdaptor.MenuAvailable += (s, e) => m_events.Add(e);
-			Scanner.MessageAdaptor.MessageAvailable += (s, e) => m_events.Add(e);
-			Scanner.CodeListAdaptor.CodeListAvailable += (s, e) => m_events.Add(e);
-			Scanner.VINSummaryAdaptor.VINSummaryAvailable += (s, e) => m_events.Add(e);
-			Scanner.VINSummaryAdaptor.VehicleConfirmed += (s, e) => m_events.Add(e);
-			Scanner.LCDAdaptor.LCDChanged += (s, e) => m_events.Add(e);
-			Scanner.PidsData.DataLost += (s, e) => m_events.Add(e);
 		}
 
 		public MenuAdaptor CreateMenuAdaptor()
@@ -64,11 +58,6 @@ namespace Scanner.Tests
 		public void Choose(Menu menu, string option)
 		{
 			Scanner.MenuAdaptor.Select(menu.MenuItems.Find(item => item.OptionDescription == option));
-		}
-
-		public void WriteToolState(string state)
-		{
-			File.WriteAllText(Environment.GetEnvironmentVariable("SCANNER_TOOL_STATE"), state);
 		}
 
 		public void Dispose()

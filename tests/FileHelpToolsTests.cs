@@ -179,7 +179,7 @@ namespace Scanner.Tests
 		}
 
 		[Fact]
-		public void DownloadFirmwareDeclinedLeavesTheToolAloneAndConfirmedUpdatesIt()
+		public void DownloadFirmwareDeclinedLeavesTheToolAloneConfirmedUpdatesItAndAFailureIsShown()
 		{
 			AppHarness.Run(h =>
 			{
@@ -201,6 +201,11 @@ namespace Scanner.Tests
 				Assert.StartsWith("Hardware Firmware Download: Are you sure", h.Messages[0]);
 				Assert.StartsWith("Hardware Firmware Download: Are you sure", h.Messages[1]);
 				Assert.Equal("Hardware Firmware Download: The firmware has been successfully updated.", h.Messages[2]);
+
+				WriteToolState(h, "firmware=1.0\nfailnext=true\n");
+				Click(h, "m_downloadFirmwareToolStripMenuItem");
+				Assert.StartsWith("Hardware Firmware Download: An error occurred during the download operation.", h.Messages[h.Messages.Count - 1]);
+				Assert.Equal("1.0", ScanTool.FirmwareVersion);
 			});
 		}
 

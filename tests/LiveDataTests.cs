@@ -212,29 +212,24 @@ namespace Scanner.Tests
 		}
 
 		[Fact]
-		public void AGraphsOwnPropertiesSetItsRangeAndTrigger()
+		public void AGraphsOwnPropertiesSetItsTriggerWhichWidensItsRange()
 		{
 			Run(h =>
 			{
 				DataWorkspace workspace = Enter(h, "Live Data");
 				h.WhenShown<IndividualGraphPropertiesDialog>(d =>
 				{
-					F<CheckBox>(d, "m_autoRangeCheckBox").Checked = false;
 					F<CheckBox>(d, "m_triggerCheckBox").Checked = true;
-					string[] names = { "m_minimumUpDown", "m_maximumUpDown", "m_highTriggerUpDown", "m_lowTriggerUpDown" };
-					decimal[] values = { 0, 4000, 3000, 900 };
-					for (int i = 0; i < 4; i++)
-					{
-						F<NumericUpDown>(d, names[i]).Value = values[i];
-					}
+					F<NumericUpDown>(d, "m_highTriggerUpDown").Value = 5000;
+					F<NumericUpDown>(d, "m_lowTriggerUpDown").Value = 500;
 					Click(d, "m_okButton");
 				});
 				SimpleGraph graph = (SimpleGraph)F<Panel>(workspace, "m_graphsPanel").Controls[0];
 				// A right click on the graph opens its context menu.
 				typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(graph, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 20, 20, 0) });
 				workspace.GraphsContextMenu.Items[0].PerformClick();
-				Assert.Equal(new[] { 0.0, 4000 }, new[] { graph.YAxisRange.Minimum, graph.YAxisRange.Maximum });
-				Assert.Equal(new[] { 3000.0, 900 }, new List<SimpleGraphMarker>(graph.Markers).FindAll(m => m.Visible).ConvertAll(m => m.Position));
+				Assert.Equal(new[] { 500.0, 5000 }, new[] { graph.YAxisRange.Minimum, graph.YAxisRange.Maximum });
+				Assert.Equal(new[] { 5000.0, 500 }, new List<SimpleGraphMarker>(graph.Markers).FindAll(m => m.Visible).ConvertAll(m => m.Position));
 			});
 		}
 

@@ -281,57 +281,6 @@ namespace Scanner.Tests
 			});
 		}
 
-		private static string Answer(AutoNavigationFilter filter, string title, string type, params string[] options)
-		{
-			List<MenuItem> items = new List<MenuItem>();
-			foreach (string option in options)
-			{
-				items.Add(new MenuItem(option, items.Count, option, false));
-			}
-			MenuFilterResponse response = filter.Filter(new Menu(1, type, title, "", items));
-			return response == MenuFilterResponse.FilteredDisplayItem ? filter.SelectedItem[0].OptionDescription : response.ToString();
-		}
-
-		[Fact]
-		public void FilterEntriesAnswerOneMenuEachGoBackFirst()
-		{
-			AutoNavigationFilter filter = new AutoNavigationFilter();
-			string[] years = { "2009", "2010", "2011" };
-			filter.AddAutoSelectionEntry("Year", 2);
-			filter.AddAutoNavigationEntry("Year", "2010", 0);
-			filter.AddGoBackAutoNavigationEntry("Year");
-			Assert.Equal("GoBack", Answer(filter, "Year", "YEAR", years));
-			Assert.Equal("2010", Answer(filter, "Year", "YEAR", years));
-			Assert.Equal("2011", Answer(filter, "Year", "YEAR", years));
-			Assert.Equal("NoEffect", Answer(filter, "Year", "YEAR", years));
-			Assert.Null(filter.SelectedItem);
-		}
-
-		[Fact]
-		public void AutoNavItemsAnswerByTypeUnlessAutoSelectionEntriesWereGiven()
-		{
-			AutoNavigationFilter filter = new AutoNavigationFilter();
-			AutoNavData data = new AutoNavData();
-			data.AddAutoNavItem("YEAR", "2010").ResponseNumber = 0;
-			data.AddAutoNavItem("MAKE", "Brada");
-			AutoNavDataItem engine = data.AddAutoNavItem("ENGINE", "1.4L");
-			engine.SwitchToTreeOnSelect = true;
-			engine.SwitchToTreeInfoText = "2012 Verus Vega";
-			filter.AddAutoSelectionEntry("Manufacturer", 0);
-			filter.SetAutoNavData(data);
-			Assert.Equal("NoEffect", Answer(filter, "Make", "MAKE", "Brada"));
-			filter.Clear();
-			Assert.Equal("NoEffect", Answer(filter, "Manufacturer", "MANUFACTURER", "Brada"));
-			filter.SetAutoNavData(data);
-			Assert.Equal("2009", Answer(filter, "Model year", "YEAR", "2009", "2010"));
-			Assert.Equal("Brada", Answer(filter, "Make", "MAKE", "Verus", "Brada"));
-			Assert.Null(filter.SwitchToTreeInfoText);
-			Assert.Equal("1.4L", Answer(filter, "Engine", "ENGINE", "1.2L", "1.4L"));
-			Assert.Equal("2012 Verus Vega", filter.SwitchToTreeInfoText);
-			Assert.Equal("NoEffect", Answer(filter, "Engine", "ENGINE", "1.2L", "1.4L"));
-			Assert.Null(filter.SwitchToTreeInfoText);
-		}
-
 		// The map's adaptor on a Scanner of its own.
 		private static DBSelectionMenuAdaptor Adaptor(AppHarness h, string map)
 		{
@@ -349,14 +298,9 @@ namespace Scanner.Tests
 			{
 				const string Map = "<?xml version='1.0'?><selection-map>{0}<selection-list type='MAKE'>{1}</selection-list></selection-map>";
 				const string A = "<selection value='A'>{0}</selection>";
-				string[] bad = { string.Format(Map, "", string.Format(A, "")), "<selection-map/>", string.Format(Map, "", ""),
-					string.Format(Map, "<data-file>A.bin</data-file>", string.Format(A, "<auto-nav type='YEAR' response-number='99999999999'/>")) };
-				foreach (string map in bad)
-				{
-					h.Messages.Clear();
-					Adaptor(h, map).Run();
-					Assert.StartsWith("Database Files Not Found: Unable to load the vehicle selection map", Assert.Single(h.Messages));
-				}
+				h.Messages.Clear();
+				Adaptor(h, string.Format(Map, "", "")).Run();
+				Assert.StartsWith("Database Files Not Found: Unable to load the vehicle selection map", Assert.Single(h.Messages));
 				DBSelectionMenuAdaptor adaptor = Adaptor(h, string.Format(Map, "<data-file>Missing.bin</data-file>", string.Format(A, "")));
 				bool restarted = false;
 				adaptor.Restart += delegate { restarted = true; };

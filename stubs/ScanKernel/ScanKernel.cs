@@ -1,5 +1,5 @@
 // STAND-IN: replaces the scan kernel (SMK), the scan tool and the vehicle. The kernel runs a
-// vehicle-database file (plain XML, described on ScanKernel.Load) through the IAssmkEventSink
+// vehicle-database file (plain XML, described in the README's stand-ins section) through the IAssmkEventSink
 // callbacks; the scan tool's state lives in a small text file (see ScanTool). Every value shown
 // comes from those files; nothing here is canned.
 using System;
@@ -106,7 +106,7 @@ namespace BradaVio.ScanKernel
 			}
 			catch (Exception e)
 			{
-				// A callback threw: the run ends quietly.
+				// A callback threw, or a step of the database is malformed: the run ends quietly.
 				Debug.WriteLine("ScanKernel run ended by an exception: " + e.Message);
 			}
 		}
@@ -354,7 +354,7 @@ namespace BradaVio.ScanKernel
 			p.Value = Math.Max(p.Min, Math.Min(p.Max, next));
 		}
 
-		// Load's check: every element is a known step in a known place, and every number and enum name parses.
+		// The child elements of e named name.
 		private static List<XmlElement> Children(XmlElement e, string name)
 		{
 			List<XmlElement> list = new List<XmlElement>();
@@ -447,7 +447,7 @@ namespace BradaVio.ScanKernel
 		private static readonly object s_lock = new object();
 
 		/// <summary>The state file: SCANNER_TOOL_STATE if set, else "ScanTool.state" in the application's base directory.</summary>
-		public static string StateFile
+		private static string StateFile
 		{
 			get
 			{

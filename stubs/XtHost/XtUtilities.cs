@@ -3,7 +3,6 @@
 using System;
 using System.IO;
 using System.Security.Cryptography;
-using System.Text;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using BradaVioXt.ServiceInterfaces.VDoc;
@@ -50,7 +49,7 @@ namespace BradaVioXt.XtUtilities
 
 	/// <summary>
 	/// The licence challenge: a fresh random string, and the signature an authorizer must return
-	/// for it (Base64 of its SHA-256; the stand-in holds no key).
+	/// for it (the stand-in holds no key: nothing can return it).
 	/// </summary>
 	public static class AuthenticationCryptoHelper
 	{
@@ -68,14 +67,12 @@ namespace BradaVioXt.XtUtilities
 		}
 
 		/// <summary>
-		/// The signature expected for the challenge.
+		/// The signature expected for the challenge. Stand-in: no licence exists here, so the expected
+		/// response is a fresh random value on every call, which no authorizer can know or compute.
 		/// </summary>
 		public static string BuildAuthenticationResponse(string challenge)
 		{
-			using (SHA256 sha = SHA256.Create())
-			{
-				return Convert.ToBase64String(sha.ComputeHash(Encoding.UTF8.GetBytes(challenge)));
-			}
+			return RandomString();
 		}
 	}
 

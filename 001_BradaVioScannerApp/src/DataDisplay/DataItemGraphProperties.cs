@@ -21,8 +21,6 @@ namespace BradaVio.ScannerApp.DataDisplay
         {
             m_displaySystem = displaySystem;
             m_dataItemId = dataItemId;
-            AutoYAxisRange = true;
-            ManualYAxisRange = new AxisRange(0, 100);
         }
 
         /// <summary>
@@ -34,27 +32,12 @@ namespace BradaVio.ScannerApp.DataDisplay
         }
 
         /// <summary>
-        /// Gets or sets whether the Y axis runs from the lowest to the highest sample.
-        /// </summary>
-        public bool AutoYAxisRange { get; set; }
-
-        /// <summary>
-        /// Gets or sets the Y axis range used when it is not automatic.
-        /// </summary>
-        public AxisRange ManualYAxisRange { get; set; }
-
-        /// <summary>
-        /// Gets the range the Y axis runs over: the samples' (0 to 100 without any) or the manual one.
+        /// Gets the range the Y axis runs over: from the lowest to the highest sample (0 to 100 without any).
         /// </summary>
         public virtual AxisRange YAxisRange
         {
             get
             {
-                if (!AutoYAxisRange)
-                {
-                    return ManualYAxisRange;
-                }
-
                 DisplayData data = m_displaySystem.DataSource;
                 double minimum = double.MaxValue;
                 double maximum = double.MinValue;

@@ -30,7 +30,7 @@ namespace BradaVio.ScannerApp.Navigation
             XmlNode root =
                 doc.ChildNodes[1];
 
-            if (root == null || root.Name != "selection-map")
+            if (root.Name != "selection-map")
                 throw new ApplicationException("Invalid XML File - Initial node is not selection-map.");
 
             tree.RootSelectionNode = ReadSelectionNode(root);

@@ -24,7 +24,7 @@ namespace BradaVio.ScannerApp.Navigation
         /// <summary>
         /// The id of the selection-map entry that Restricted mode offers.
         /// </summary>
-        public const string EOBD_NODE_ID = "EOBD";
+        private const string EOBD_NODE_ID = "EOBD";
 
         private readonly IVehicleSelectionHandler m_vehicleSelectionHandler;
         private readonly AutoNavigationFilter m_autoNavigationFilter = new AutoNavigationFilter();

@@ -208,7 +208,7 @@ namespace BradaVio.Graphs.SimpleClient
         }
 
         /// <summary>
-        /// Takes hold of the marker under the mouse, or moves the first marker that moves on a click.
+        /// Takes hold of the marker under the mouse.
         /// </summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {
@@ -218,18 +218,6 @@ namespace BradaVio.Graphs.SimpleClient
                 return;
             }
             m_draggedMarker = MarkerAt(e.Y);
-            if (m_draggedMarker == null)
-            {
-                foreach (SimpleGraphMarker marker in Markers)
-                {
-                    if (marker.Visible && marker.MovesOnClick)
-                    {
-                        marker.Position = ValueOf(e.Y, PlotArea);
-                        Invalidate();
-                        break;
-                    }
-                }
-            }
         }
 
         protected override void OnMouseMove(MouseEventArgs e)

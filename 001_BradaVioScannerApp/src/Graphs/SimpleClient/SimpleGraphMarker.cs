@@ -38,7 +38,8 @@ namespace BradaVio.Graphs.SimpleClient
         public Color Color { get; }
 
         /// <summary>
-        /// Gets or sets whether a click on the graph away from the line moves the marker there.
+        /// Gets or sets whether a click on the graph away from the line should move the marker there
+        /// (always false; the graph moves markers only by dragging).
         /// </summary>
         public bool MovesOnClick { get; set; }
 

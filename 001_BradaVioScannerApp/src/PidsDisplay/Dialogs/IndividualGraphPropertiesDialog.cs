@@ -7,7 +7,7 @@ using BradaVio.Graphs;
 namespace BradaVio.ScannerApp.PidsDisplay.Dialogs
 {
     /// <summary>
-    /// Edits one listed PID's graph: its Y axis range and its trigger levels. The user can pick
+    /// Edits one listed PID's graph: its trigger levels. The user can pick
     /// another listed PID; OK applies the edits to the PID picked.
     /// </summary>
     internal class IndividualGraphPropertiesDialog : InterruptableModalDialog
@@ -16,11 +16,6 @@ namespace BradaVio.ScannerApp.PidsDisplay.Dialogs
         private readonly List<int> m_dataItemIds = new List<int>();
         private Label m_itemLabel;
         private ComboBox m_itemComboBox;
-        private CheckBox m_autoRangeCheckBox;
-        private Label m_minimumLabel;
-        private NumericUpDown m_minimumUpDown;
-        private Label m_maximumLabel;
-        private NumericUpDown m_maximumUpDown;
         private CheckBox m_triggerCheckBox;
         private Label m_highTriggerLabel;
         private NumericUpDown m_highTriggerUpDown;
@@ -78,9 +73,6 @@ namespace BradaVio.ScannerApp.PidsDisplay.Dialogs
             PidsGraphProperties properties = m_displaySystem.GetGraphPropertiesFor(CurrentDataSourceId);
             PidsGraphDataSourceAdaptor trigger = m_displaySystem.GetDataSourceFor(CurrentDataSourceId);
             AxisRange range = properties.YAxisRange;
-            m_autoRangeCheckBox.Checked = properties.AutoYAxisRange;
-            SetValue(m_minimumUpDown, range.Minimum);
-            SetValue(m_maximumUpDown, range.Maximum);
             m_triggerCheckBox.Checked = trigger.IsTriggerActive;
             SetValue(m_highTriggerUpDown, trigger.IsTriggerPositionSet ? trigger.HighTriggerPosition : range.Maximum);
             SetValue(m_lowTriggerUpDown, trigger.IsTriggerPositionSet ? trigger.LowTriggerPosition : range.Minimum);
@@ -88,13 +80,7 @@ namespace BradaVio.ScannerApp.PidsDisplay.Dialogs
 
         private void m_okButton_Click(object sender, EventArgs e)
         {
-            PidsGraphProperties properties = m_displaySystem.GetGraphPropertiesFor(CurrentDataSourceId);
             PidsGraphDataSourceAdaptor trigger = m_displaySystem.GetDataSourceFor(CurrentDataSourceId);
-            properties.AutoYAxisRange = m_autoRangeCheckBox.Checked;
-            if (m_maximumUpDown.Value > m_minimumUpDown.Value)
-            {
-                properties.ManualYAxisRange = new AxisRange((double)m_minimumUpDown.Value, (double)m_maximumUpDown.Value);
-            }
             trigger.IsTriggerActive = m_triggerCheckBox.Checked;
             if (trigger.IsTriggerActive)
             {
@@ -119,11 +105,6 @@ namespace BradaVio.ScannerApp.PidsDisplay.Dialogs
         {
             this.m_itemLabel = new Label();
             this.m_itemComboBox = new ComboBox();
-            this.m_autoRangeCheckBox = new CheckBox();
-            this.m_minimumLabel = new Label();
-            this.m_minimumUpDown = new NumericUpDown();
-            this.m_maximumLabel = new Label();
-            this.m_maximumUpDown = new NumericUpDown();
             this.m_triggerCheckBox = new CheckBox();
             this.m_highTriggerLabel = new Label();
             this.m_highTriggerUpDown = new NumericUpDown();
@@ -131,8 +112,6 @@ namespace BradaVio.ScannerApp.PidsDisplay.Dialogs
             this.m_lowTriggerUpDown = new NumericUpDown();
             this.m_okButton = new Button();
             this.m_cancelButton = new Button();
-            ((System.ComponentModel.ISupportInitialize)(this.m_minimumUpDown)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.m_maximumUpDown)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.m_highTriggerUpDown)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.m_lowTriggerUpDown)).BeginInit();
             this.SuspendLayout();
@@ -153,83 +132,53 @@ namespace BradaVio.ScannerApp.PidsDisplay.Dialogs
             this.m_itemComboBox.TabIndex = 0;
             this.m_itemComboBox.SelectedIndexChanged += new EventHandler(this.m_itemComboBox_SelectedIndexChanged);
             //
-            // m_autoRangeCheckBox
-            //
-            this.m_autoRangeCheckBox.AutoSize = true;
-            this.m_autoRangeCheckBox.Location = new Point(12, 48);
-            this.m_autoRangeCheckBox.Name = "m_autoRangeCheckBox";
-            this.m_autoRangeCheckBox.TabIndex = 1;
-            this.m_autoRangeCheckBox.Text = "Automatic Y axis range";
-            //
-            // m_minimumLabel
-            //
-            this.m_minimumLabel.AutoSize = true;
-            this.m_minimumLabel.Location = new Point(12, 78);
-            this.m_minimumLabel.Name = "m_minimumLabel";
-            this.m_minimumLabel.Text = "Y axis minimum";
-            //
-            // m_minimumUpDown
-            //
-            InitializeUpDown(this.m_minimumUpDown, "m_minimumUpDown", 76, 2);
-            //
-            // m_maximumLabel
-            //
-            this.m_maximumLabel.AutoSize = true;
-            this.m_maximumLabel.Location = new Point(12, 104);
-            this.m_maximumLabel.Name = "m_maximumLabel";
-            this.m_maximumLabel.Text = "Y axis maximum";
-            //
-            // m_maximumUpDown
-            //
-            InitializeUpDown(this.m_maximumUpDown, "m_maximumUpDown", 102, 3);
-            //
             // m_triggerCheckBox
             //
             this.m_triggerCheckBox.AutoSize = true;
-            this.m_triggerCheckBox.Location = new Point(12, 138);
+            this.m_triggerCheckBox.Location = new Point(12, 48);
             this.m_triggerCheckBox.Name = "m_triggerCheckBox";
-            this.m_triggerCheckBox.TabIndex = 4;
+            this.m_triggerCheckBox.TabIndex = 1;
             this.m_triggerCheckBox.Text = "Trigger";
             //
             // m_highTriggerLabel
             //
             this.m_highTriggerLabel.AutoSize = true;
-            this.m_highTriggerLabel.Location = new Point(12, 168);
+            this.m_highTriggerLabel.Location = new Point(12, 78);
             this.m_highTriggerLabel.Name = "m_highTriggerLabel";
             this.m_highTriggerLabel.Text = "Trigger high level";
             //
             // m_highTriggerUpDown
             //
-            InitializeUpDown(this.m_highTriggerUpDown, "m_highTriggerUpDown", 166, 5);
+            InitializeUpDown(this.m_highTriggerUpDown, "m_highTriggerUpDown", 76, 2);
             //
             // m_lowTriggerLabel
             //
             this.m_lowTriggerLabel.AutoSize = true;
-            this.m_lowTriggerLabel.Location = new Point(12, 194);
+            this.m_lowTriggerLabel.Location = new Point(12, 104);
             this.m_lowTriggerLabel.Name = "m_lowTriggerLabel";
             this.m_lowTriggerLabel.Text = "Trigger low level";
             //
             // m_lowTriggerUpDown
             //
-            InitializeUpDown(this.m_lowTriggerUpDown, "m_lowTriggerUpDown", 192, 6);
+            InitializeUpDown(this.m_lowTriggerUpDown, "m_lowTriggerUpDown", 102, 3);
             //
             // m_okButton
             //
             this.m_okButton.DialogResult = DialogResult.OK;
-            this.m_okButton.Location = new Point(124, 230);
+            this.m_okButton.Location = new Point(124, 140);
             this.m_okButton.Name = "m_okButton";
             this.m_okButton.Size = new Size(75, 23);
-            this.m_okButton.TabIndex = 7;
+            this.m_okButton.TabIndex = 4;
             this.m_okButton.Text = "OK";
             this.m_okButton.Click += new EventHandler(this.m_okButton_Click);
             //
             // m_cancelButton
             //
             this.m_cancelButton.DialogResult = DialogResult.Cancel;
-            this.m_cancelButton.Location = new Point(205, 230);
+            this.m_cancelButton.Location = new Point(205, 140);
             this.m_cancelButton.Name = "m_cancelButton";
             this.m_cancelButton.Size = new Size(75, 23);
-            this.m_cancelButton.TabIndex = 8;
+            this.m_cancelButton.TabIndex = 5;
             this.m_cancelButton.Text = "Cancel";
             //
             // IndividualGraphPropertiesDialog
@@ -238,14 +187,9 @@ namespace BradaVio.ScannerApp.PidsDisplay.Dialogs
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.CancelButton = this.m_cancelButton;
-            this.ClientSize = new Size(292, 266);
+            this.ClientSize = new Size(292, 176);
             this.Controls.Add(this.m_itemLabel);
             this.Controls.Add(this.m_itemComboBox);
-            this.Controls.Add(this.m_autoRangeCheckBox);
-            this.Controls.Add(this.m_minimumLabel);
-            this.Controls.Add(this.m_minimumUpDown);
-            this.Controls.Add(this.m_maximumLabel);
-            this.Controls.Add(this.m_maximumUpDown);
             this.Controls.Add(this.m_triggerCheckBox);
             this.Controls.Add(this.m_highTriggerLabel);
             this.Controls.Add(this.m_highTriggerUpDown);
@@ -260,8 +204,6 @@ namespace BradaVio.ScannerApp.PidsDisplay.Dialogs
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "Data Item Graph Properties";
-            ((System.ComponentModel.ISupportInitialize)(this.m_minimumUpDown)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.m_maximumUpDown)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.m_highTriggerUpDown)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.m_lowTriggerUpDown)).EndInit();
             this.ResumeLayout(false);
