@@ -202,10 +202,12 @@ namespace Scanner.Tests
 				Assert.Equal("ENGINE ECU" + Environment.NewLine + "IGNITION ON", lcd.Text);
 				h.Until(() => states() == "+---", "LED 1 lit");
 				Click(Workspace(h).MessageView, "YesToolStripButton");
-				h.Until(() => states() == "++++", "every LED lit");
+				h.Until(() => states() == "++++" && view.Visible, "every LED lit on the LCD view");
+				h.Until(() => h.KernelMessages.Count == 2, "the second LED message");
 				Click(Workspace(h).MessageView, "YesToolStripButton");
+				h.Until(() => states() == "----" && view.Visible, "every LED out on the LCD view");
 				h.WaitForMenu("Functions");
-				h.Until(() => states() == "----" && lcd.Text == string.Empty, "LEDs out and the LCD cleared");
+				h.Until(() => lcd.Text == string.Empty, "the LCD cleared");
 			});
 		}
 

@@ -11,13 +11,14 @@ namespace BradaVio.ScannerApp.PrintingAndImageSaving
     internal static class PrintProvider
     {
         /// <summary>
-        /// Shows the print properties dialog (the default printer preselected), then prints the
-        /// control's picture on the chosen printer as one page: fitted to the page's margins when
-        /// Fit To Page is checked, else at its actual size from the margins' top left corner.
-        /// Nothing is printed when the user cancels.
+        /// Takes the control's picture, shows the print properties dialog (the default printer
+        /// preselected), then prints the picture on the chosen printer as one page: fitted to the
+        /// page's margins when Fit To Page is checked, else at its actual size from the margins'
+        /// top left corner. Nothing is printed when the user cancels.
         /// </summary>
         public static void PrintControl(Control control)
         {
+            using (Bitmap picture = SaveImageProvider.DrawControl(control))
             using (PrintProperties printProperties = new PrintProperties(new PrinterSettings().PrinterName))
             {
                 printProperties.StartPosition = FormStartPosition.CenterParent;
@@ -26,7 +27,6 @@ namespace BradaVio.ScannerApp.PrintingAndImageSaving
                     return;
                 }
 
-                using (Bitmap picture = SaveImageProvider.DrawControl(control))
                 using (PrintDocument document = new PrintDocument())
                 {
                     // With no printer selected the document keeps the default printer.

@@ -13,12 +13,13 @@ namespace BradaVio.ScannerApp.PrintingAndImageSaving
         private static readonly ImageFormat[] s_filterFormats = { ImageFormat.Png, ImageFormat.Jpeg, ImageFormat.Bmp };
 
         /// <summary>
-        /// Asks for a file name (PNG, JPEG or BMP), then saves the control's picture by that name,
-        /// in the format its extension names, else in the format of the chosen filter. Nothing is
-        /// saved when the user cancels.
+        /// Takes the control's picture, then asks for a file name (PNG, JPEG or BMP) and saves the
+        /// picture by that name, in the format its extension names, else in the format of the
+        /// chosen filter. Nothing is saved when the user cancels.
         /// </summary>
         public static void SaveControl(Control control)
         {
+            using (Bitmap picture = DrawControl(control))
             using (SaveFileDialog saveDialog = new SaveFileDialog())
             {
                 saveDialog.Filter = "PNG Image (*.png)|*.png|JPEG Image (*.jpg)|*.jpg;*.jpeg|Bitmap Image (*.bmp)|*.bmp";
@@ -38,38 +39,24 @@ namespace BradaVio.ScannerApp.PrintingAndImageSaving
                     case ".bmp": format = ImageFormat.Bmp; break;
                 }
 
-                using (Bitmap picture = DrawControl(control))
-                {
-                    picture.Save(saveDialog.FileName, format);
-                }
+                picture.Save(saveDialog.FileName, format);
             }
         }
 
         /// <summary>
-        /// Gets the control's picture, its child controls included, at the control's size.
+        /// Gets the control's picture as the screen shows it, at the control's size: copied from
+        /// the screen, since Mono's DrawToBitmap paints neither list items nor tool strip items.
         /// </summary>
         internal static Bitmap DrawControl(Control control)
         {
+            // The menu that was clicked has just closed: what it covered is painted again first.
+            Application.DoEvents();
             Bitmap picture = new Bitmap(control.Width, control.Height);
-            control.DrawToBitmap(picture, new Rectangle(Point.Empty, control.Size));
-            DrawChildren(control, picture, Point.Empty);
-            return picture;
-        }
-
-        // Mono's DrawToBitmap paints the control alone, so each visible child is painted over it,
-        // bottom of the z-order first (on .NET this paints the same children again).
-        private static void DrawChildren(Control parent, Bitmap picture, Point parentOffset)
-        {
-            for (int i = parent.Controls.Count - 1; i >= 0; i--)
+            using (Graphics graphics = Graphics.FromImage(picture))
             {
-                Control child = parent.Controls[i];
-                if (child.Visible)
-                {
-                    Point offset = new Point(parentOffset.X + child.Left, parentOffset.Y + child.Top);
-                    child.DrawToBitmap(picture, new Rectangle(offset, child.Size));
-                    DrawChildren(child, picture, offset);
-                }
+                graphics.CopyFromScreen(control.PointToScreen(Point.Empty), Point.Empty, control.Size);
             }
+            return picture;
         }
     }
 }
