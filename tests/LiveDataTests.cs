@@ -335,6 +335,22 @@ namespace Scanner.Tests
 		}
 
 		[Fact]
+		public void AShorterSessionAfterAPausedOneShowsItsItemsAndKeepsItsFirstSample()
+		{
+			Run(h =>
+			{
+				DataWorkspace workspace = Enter(h, "Live Data");
+				Click(workspace, "m_recordButton");
+				Click(workspace, "m_exitButton");
+				Enter(h, "Data Lost");
+				h.Until(() => h.Messages.Exists(m => m.StartsWith("Scanner: Scanner has encountered")), "the data lost message");
+				Assert.Equal(new[] { 0, 1 }, System(h).DataListFilter);
+				Assert.Equal(2, F<Panel>(workspace, "m_graphsPanel").Controls.Count);
+				Assert.Equal(800, Pids(h).GetSampleValue(0, 0));
+			});
+		}
+
+		[Fact]
 		public void SavedDataLoadsBackAndPlaysBackAndOtherFilesAreRefused()
 		{
 			Run(h =>

@@ -247,8 +247,8 @@ namespace BradaVio.ScannerApp.DataDisplay
 
         private void DataSource_DataItemsChanged(object sender, EventArgs e)
         {
-            ClearGraphsProperties();
             CustomDataListItems = null;
+            ClearGraphsProperties();
             SetCurrentSampleNumber(DataSource.SampleCount);
         }
 

@@ -221,7 +221,7 @@ namespace BradaVio.ScannerBridge.Pids
 			eventSink.PidSample = new PidSampleCallback(OnPidSample);
 		}
 
-		// A new stream starts: its PIDs replace the old ones and the old samples are dropped.
+		// A new stream starts: its PIDs replace the old ones, the old samples are dropped and it is not paused.
 		private void OnPidList(string[] names, string[] units, int[] hints)
 		{
 			PidDisplayHints[] displayHints = new PidDisplayHints[hints.Length];
@@ -233,6 +233,7 @@ namespace BradaVio.ScannerBridge.Pids
 			m_stopReading = false;
 			m_collecting = false;
 			m_dataLost = false;
+			m_pausePidsUpdate = false;
 			RaiseEvent(PidDataLoaded);
 		}
 
