@@ -120,6 +120,25 @@ namespace Scanner.Tests
 		}
 
 		[Fact]
+		public void TheHostsVehicleMenuGoesToTechWipMainSoloFirstSoObdDirectDeletesOnlyItsOwnDocument()
+		{
+			AppHarness.Run(h =>
+			{
+				h.Scanner.LaunchScannerDirectObdMode();
+				VDoc direct = (VDoc)h.Documents.Current;
+				h.WaitForMenu("Manufacturer");
+				AppHarness.Field<ToolStripMenuItem>(h.Host, "m_openVehicleToolStripMenuItem").DropDownItems[0].PerformClick();
+				Assert.Same(h.TechWip, h.Host.ActiveModule);
+				Assert.True(direct.IsDeleted);
+				Assert.False(((VDoc)h.Documents.Current).IsDeleted);
+				Assert.True(h.Host.ActivateModule(h.Scanner));
+				h.WaitForMenu("Manufacturer");
+				AppHarness.Field<Button>(AppHarness.Field<SideBySideMenuView>(h.Scanner, "m_sideBySideMenuView"), "m_clearAllButton").PerformClick();
+				h.WaitForMenu("Manufacturer");
+			});
+		}
+
+		[Fact]
 		public void WhileTheKernelCommunicatesClosingLeavingAndDocumentChangesAreRefusedAndResumeWarns()
 		{
 			AppHarness.Run(h =>
@@ -183,7 +202,7 @@ namespace Scanner.Tests
 		}
 
 		[Fact]
-		public void TheDisconnectStepOffersTheRestartDialogAndRetryChecksTheFirmwareAndRunsAgain()
+		public void TheDisconnectStepOffersTheRestartDialogAndRetryChecksTheFirmwareAndRunsAgainToAnIdleThatCanClose()
 		{
 			AppHarness.Run(h =>
 			{
@@ -199,8 +218,12 @@ namespace Scanner.Tests
 				h.Choose(h.WaitForMenu("Functions"), "Disconnect Tool");
 				h.Until(() => asked, "the restart dialog");
 				Assert.Contains(h.Messages, m => m.Contains("The firmware on your Scanner hardware device does not match"));
-				h.WaitForMenu("Manufacturer");
+				h.Choose(h.WaitForMenu("Manufacturer"), "EOBD / OBD II");
 				Assert.NotEqual(VehicleSelectionHandlerMode.BuiltinDialog, SelectionMode(h));
+				h.Choose(h.WaitForMenu("Model Year"), "2001 onwards");
+				h.Choose(h.WaitForMenu("Fuel Type"), "Petrol");
+				ToFunctions(h);
+				h.WaitForMenu("Functions");
 				Assert.True(h.Scanner.CanClose);
 			});
 		}

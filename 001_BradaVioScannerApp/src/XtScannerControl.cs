@@ -423,6 +423,14 @@ namespace BradaVio.ScannerApp
             PrintProvider.PrintControl(this);
         }
 
+        private void m_troubleshooterToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (m_troubleshooterControl != null)
+            {
+                PrintProvider.PrintControl(m_troubleshooterControl);
+            }
+        }
+
         private void m_displayBENWithVehicleToolStripMenuItem_Click(object sender, EventArgs e)
         {
             m_vehicleDetailsControl.DisplayBen = !m_vehicleDetailsControl.DisplayBen;
@@ -1906,6 +1914,7 @@ namespace BradaVio.ScannerApp
             this.m_troubleshooterToolStripMenuItem.Name = "m_troubleshooterToolStripMenuItem";
             this.m_troubleshooterToolStripMenuItem.Size = new System.Drawing.Size(158, 22);
             this.m_troubleshooterToolStripMenuItem.Text = "&Troubleshooter";
+            this.m_troubleshooterToolStripMenuItem.Click += new System.EventHandler(this.m_troubleshooterToolStripMenuItem_Click);
             // 
             // m_editToolStripMenuItem
             // 

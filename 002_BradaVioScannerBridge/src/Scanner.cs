@@ -87,6 +87,7 @@ namespace BradaVio.ScannerBridge
 				return InitReturnCodes.Error;
 			}
 
+			ScanKernel.ScanKernel kernel = null;
 			IAssmkEventSink eventSink = new AssmkEventSink();
 			m_menuAdaptor.SetupEventSinkHandlers(ref eventSink);
 			m_messageAdaptor.SetupEventSinkHandlers(ref eventSink);
@@ -102,8 +103,8 @@ namespace BradaVio.ScannerBridge
 			m_unitsSetupAdaptor.SetupEventSinkHandlers(ref eventSink);
 			m_troubleshooterBridge.SetupEventSinkHandlers(ref eventSink);
 			eventSink.Ben = delegate(string ben) { RaiseEvent(BenUpdated, new BenUpdateEventArgs(ben)); };
-			eventSink.EnterStateMachine = delegate { RaiseEvent(EnteringStateMachine, new StateMachineEntryExitEventArgs()); };
-			eventSink.LeaveStateMachine = delegate { RaiseEvent(LeavingStateMachine, new StateMachineEntryExitEventArgs()); };
+			eventSink.EnterStateMachine = delegate { RaiseRunEvent(kernel, EnteringStateMachine); };
+			eventSink.LeaveStateMachine = delegate { RaiseRunEvent(kernel, LeavingStateMachine); };
 			eventSink.Disconnected = delegate { RaiseEvent(ScannerHardwareDisconnected, EventArgs.Empty); };
 
 			foreach (UserInteractor interactor in Interactors)
@@ -111,13 +112,32 @@ namespace BradaVio.ScannerBridge
 				interactor.Release(false);
 			}
 
-			ScanKernel.ScanKernel kernel = new ScanKernel.ScanKernel(eventSink);
+			kernel = new ScanKernel.ScanKernel(eventSink);
 			lock (m_kernelLock)
 			{
 				m_kernel = kernel;
 			}
 			new Thread(delegate() { Load(kernel, binFileName); }) { IsBackground = true }.Start();
 			return InitReturnCodes.Success;
+		}
+
+		/// <summary>
+		/// Raises an entry or exit event of the kernel's run. The event is queued, and it is dropped
+		/// when it arrives after that run was shut down, so none reaches the handlers after Shutdown
+		/// returns.
+		/// </summary>
+		private void RaiseRunEvent(ScanKernel.ScanKernel kernel, EventHandler<StateMachineEntryExitEventArgs> handler)
+		{
+			if (handler != null)
+			{
+				RaiseEvent(delegate(object sender, StateMachineEntryExitEventArgs e)
+				{
+					if (m_kernel == kernel)
+					{
+						handler(sender, e);
+					}
+				}, new StateMachineEntryExitEventArgs());
+			}
 		}
 
 		private void Load(ScanKernel.ScanKernel kernel, string binFileName)

@@ -10,6 +10,7 @@ namespace BradaVio.ScannerBridge
 	internal class TroubleshooterBridge : UserInteractor, ITroubleshooterBridge
 	{
 		private int m_pidRefreshInterval;
+		private EventHandler<MessageEventArgs> m_fatalError;
 
 		/// <summary>
 		/// Raised when a functional test ends.
@@ -32,9 +33,15 @@ namespace BradaVio.ScannerBridge
 		public event EventHandler<PidValueUpdateEventArgs> PidValueUpdate;
 
 		/// <summary>
-		/// Raised when the troubleshooter meets an error it cannot go on from.
+		/// Raised when the troubleshooter meets an error it cannot go on from. The UI is initialised
+		/// again on every database load; a handler already attached is not attached twice, so each
+		/// error reaches it once.
 		/// </summary>
-		public event EventHandler<MessageEventArgs> FatalError;
+		public event EventHandler<MessageEventArgs> FatalError
+		{
+			add { m_fatalError -= value; m_fatalError += value; }
+			remove { m_fatalError -= value; }
+		}
 
 		/// <summary>
 		/// Gets or sets how often, in milliseconds, the troubleshooter's PID values are refreshed.
@@ -70,7 +77,7 @@ namespace BradaVio.ScannerBridge
 					RaiseEvent(PidValueUpdate, new PidValueUpdateEventArgs(message));
 					break;
 				case "fatalerror":
-					RaiseEvent(FatalError, new MessageEventArgs(message));
+					RaiseEvent(m_fatalError, new MessageEventArgs(message));
 					break;
 			}
 		}

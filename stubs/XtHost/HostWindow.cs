@@ -182,16 +182,31 @@ namespace XtHost
 			return vehicle;
 		}
 
+		/// <summary>
+		/// A user changes the vehicle document in the document module: the host switches to
+		/// TechWipMainSolo through the rule first, and false means a restrictor refused.
+		/// </summary>
+		private bool ToDocumentModule()
+		{
+			return ActivateModule(m_modules.Find(each => each is TechWipMainSolo));
+		}
+
 		private void OnOpenVehicle(object sender, EventArgs e)
 		{
 			ToolStripItem item = (ToolStripItem)sender;
-			m_documents.OpenDocument(item.Text, ToVehicle((string[])item.Tag));
+			if (ToDocumentModule())
+			{
+				m_documents.OpenDocument(item.Text, ToVehicle((string[])item.Tag));
+			}
 		}
 
 		private void OnChangeVehicle(object sender, EventArgs e)
 		{
 			ToolStripItem item = (ToolStripItem)sender;
-			m_documents.ChangeDocument(item.Text, ToVehicle((string[])item.Tag));
+			if (ToDocumentModule())
+			{
+				m_documents.ChangeDocument(item.Text, ToVehicle((string[])item.Tag));
+			}
 		}
 
 		/// <summary>
