@@ -33,6 +33,16 @@ namespace Scanner.Tests
 			h.WhenShown<PopupMenuForm>(popup => typeof(MenuControl).GetMethod("Choose", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(popup.Controls[0], new object[] { 0 }));
 		}
 
+		// From the Manufacturer menu to Functions, choosing EOBD petrol by hand.
+		private static BradaVio.ScannerBridge.Menus.Menu ByHandToFunctions(AppHarness h, BradaVio.ScannerBridge.Menus.Menu manufacturer)
+		{
+			h.Choose(manufacturer, "EOBD / OBD II");
+			h.Choose(h.WaitForMenu("Model Year"), "2001 onwards");
+			h.Choose(h.WaitForMenu("Fuel Type"), "Petrol");
+			ToFunctions(h);
+			return h.WaitForMenu("Functions");
+		}
+
 		private static bool Communicates(AppHarness h)
 		{
 			return AppHarness.Field<int>(h.Scanner, "m_executingStateMachineCount") > 0;
@@ -145,11 +155,7 @@ namespace Scanner.Tests
 			{
 				SystemSuspensionFilter filter = AppHarness.Field<SystemSuspensionFilter>(h.Scanner, "m_suspensionFilter");
 				h.Scanner.LaunchScannerDirectObdMode();
-				h.Choose(h.WaitForMenu("Manufacturer"), "EOBD / OBD II");
-				h.Choose(h.WaitForMenu("Model Year"), "2001 onwards");
-				h.Choose(h.WaitForMenu("Fuel Type"), "Petrol");
-				ToFunctions(h);
-				BradaVio.ScannerBridge.Menus.Menu functions = h.WaitForMenu("Functions");
+				BradaVio.ScannerBridge.Menus.Menu functions = ByHandToFunctions(h, h.WaitForMenu("Manufacturer"));
 				filter.OnPowerModeChanged(null, new PowerModeChangedEventArgs(PowerModes.Resume));
 				Assert.Empty(h.Messages.FindAll(m => m.Contains("suspended")));
 				h.Choose(functions, "Live Data");
@@ -218,12 +224,9 @@ namespace Scanner.Tests
 				h.Choose(h.WaitForMenu("Functions"), "Disconnect Tool");
 				h.Until(() => asked, "the restart dialog");
 				Assert.Contains(h.Messages, m => m.Contains("The firmware on your Scanner hardware device does not match"));
-				h.Choose(h.WaitForMenu("Manufacturer"), "EOBD / OBD II");
+				BradaVio.ScannerBridge.Menus.Menu manufacturer = h.WaitForMenu("Manufacturer");
 				Assert.NotEqual(VehicleSelectionHandlerMode.BuiltinDialog, SelectionMode(h));
-				h.Choose(h.WaitForMenu("Model Year"), "2001 onwards");
-				h.Choose(h.WaitForMenu("Fuel Type"), "Petrol");
-				ToFunctions(h);
-				h.WaitForMenu("Functions");
+				ByHandToFunctions(h, manufacturer);
 				Assert.True(h.Scanner.CanClose);
 			});
 		}
