@@ -153,9 +153,14 @@ namespace Scanner.Tests
 				DataWorkspace workspace = Enter(h, "Live Data");
 				h.WhenShown<CheckedDataItemListDialog>(d =>
 				{
+					CheckedListBox list = F<CheckedListBox>(d, "m_checkedListBox");
+					// A click on the list's empty area leaves the selected item as it is.
+					list.SelectedIndex = 4;
+					Cursor.Position = list.PointToScreen(new Point(list.Width - 20, list.Height / 2));
+					typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { EventArgs.Empty });
 					for (int i = 1; i < 4; i++)
 					{
-						F<CheckedListBox>(d, "m_checkedListBox").SetItemChecked(i, false);
+						list.SetItemChecked(i, false);
 					}
 					Click(d, "m_saveButton");
 				});
@@ -260,11 +265,13 @@ namespace Scanner.Tests
 				Assert.False(system.SnapshotArmed || F<ToolStripButton>(workspace, "m_snapshotButton").Checked);
 
 				Trigger(h, 2, 3000, 0);
+				system.CustomDataListItems = new List<int> { 0, 4 };
 				Click(workspace, "m_snapshotButton");
 				h.Until(() => system.RecordOrPlaybackState == RecordOrPlaybackState.Paused, "the snapshot");
 				h.Answer = text => text.StartsWith("Warning: Snapshot was triggered") ? DialogResult.Cancel : DialogResult.OK;
 				Click(workspace, "m_exitButton");
 				Assert.True(workspace.Visible);
+				Assert.Equal(new[] { 0, 4 }, system.DataListFilter);
 				string path = Path.Combine(h.Folder, "snapshot.pids");
 				AnswerFileDialog(path);
 				Click(h.Scanner, "m_collectedDataToolStripMenuItem");
@@ -291,6 +298,7 @@ namespace Scanner.Tests
 					set("s_memoryLow", null);
 					set("s_limit", 2L);
 					Enter(h, "Live Data");
+					Assert.True(F<System.Windows.Forms.Timer>(F<PidsDataDisplayController>(h.Scanner, "m_pidsController"), "m_collectionTimer").Enabled);
 					string saved = Path.Combine(h.Folder, "limit.pids");
 					foreach (string button in new[] { "m_continueButton", "m_clearButton", "m_saveButton", "m_exitButton" })
 					{

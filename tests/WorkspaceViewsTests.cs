@@ -63,6 +63,9 @@ namespace Scanner.Tests
 				Assert.Equal("Functions", tree.Nodes[0].Text);
 				Assert.Equal("More Functions", tree.Nodes[0].Nodes[9].Text);
 				Assert.True(tree.Nodes[0].IsExpanded);
+				// A loading placeholder has no path to it, so nothing is sent to the kernel.
+				TreeViewController controller = Part<TreeViewController>(Workspace(h).MenuTreeView, "m_treeViewController");
+				Assert.Throws<ArgumentException>(() => controller.Select(tree.Nodes[0].Nodes[9].Nodes[0]));
 			});
 		}
 
@@ -91,11 +94,14 @@ namespace Scanner.Tests
 		{
 			AppHarness.Run(h =>
 			{
+				// A decimal comma must not reach the text's style sheet.
+				System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
 				Functions(h, "Messages");
 				MessageView view = Workspace(h).MessageView;
 				Label title = Part<Label>(view, "m_titleLabel");
 				h.Until(() => view.Visible && title.Text == "Clear Codes", "the first message");
 				Assert.Equal("Clear all stored codes?", Part<Control>(view, "m_textLabel").Text);
+				Assert.Contains("font-size:8.25pt;", Part<string>(Part<Control>(view, "m_textLabel"), "m_htmlText"));
 				Assert.Equal("Return code: RC 0x12", Part<Label>(view, "m_supplementalInformationLabel").Text);
 				// Mono paints no text in a label shorter than its font's height plus one.
 				Assert.True(title.Height > title.Font.Height, "the title is too short to be painted");

@@ -158,7 +158,7 @@ namespace BradaVio.ScannerApp
                                                "This operation takes a few minutes.", 
                                                "Hardware Firmware Download", 
                                                MessageBoxButtons.OKCancel,
-                                               MessageBoxIcon.Error) == DialogResult.OK)
+                                               MessageBoxIcon.Question) == DialogResult.OK)
             {
                 return true;
             }

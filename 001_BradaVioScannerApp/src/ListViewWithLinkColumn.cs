@@ -40,21 +40,23 @@ namespace BradaVio.ScannerApp
                 {
                     if (!this.Focused)
                     {
-                        e.Graphics.FillRectangle(new SolidBrush(SystemColors.InactiveBorder), e.Bounds);
+                        e.Graphics.FillRectangle(SystemBrushes.InactiveBorder, e.Bounds);
                     }
                     else
                     {
-                        e.Graphics.FillRectangle(new SolidBrush(SystemColors.Highlight), e.Bounds);
+                        e.Graphics.FillRectangle(SystemBrushes.Highlight, e.Bounds);
                     }
                 }
 
                 LinkSubItem subItem = e.SubItem as LinkSubItem;
-                Font new_f = new Font(this.Font, System.Drawing.FontStyle.Underline);
-                e.Graphics.DrawString(subItem.Text,
-                    new_f,
-                    new SolidBrush(SystemColors.HotTrack),
-                    x_cord,
-                    y_cord);
+                using (Font new_f = new Font(this.Font, System.Drawing.FontStyle.Underline))
+                {
+                    e.Graphics.DrawString(subItem.Text,
+                        new_f,
+                        SystemBrushes.HotTrack,
+                        x_cord,
+                        y_cord);
+                }
             }
             else
             {

@@ -71,7 +71,7 @@ namespace BradaVio.ScannerApp
             // covering the supplemental strip.
             if (e.Message.SupplementalInformation == null)
             {
-                m_textLabel.Height = Bottom - m_textLabel.Top;
+                m_textLabel.Height = Height - m_textLabel.Top;
             }
             // Cleared for every message so a previous return code is never shown with a new
             // message.

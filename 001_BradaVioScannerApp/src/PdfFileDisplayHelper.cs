@@ -46,10 +46,12 @@ namespace BradaVio.ScannerApp
                     p.StartInfo.CreateNoWindow = true;
                     p.Start();
                 }
+                p.Dispose();
                 return true;
             }
             else
             {
+                p.Dispose();
                 return false;
             }
         }

@@ -49,6 +49,9 @@ namespace BradaVio.ScannerApp
         {
             if (m_active && e.SenderType == SenderType.ScannerApp)
             {
+                // The earlier menu view is disposed, so its window handle is released.
+                if (this.Controls.Count > 0)
+                    this.Controls[0].Dispose();
                 this.Controls.Clear();
                 MenuControl menuView = new MenuControl();
                 menuView.Font = this.Font;
@@ -103,8 +106,8 @@ namespace BradaVio.ScannerApp
         private SizeF MeasureString(string text, Font font)
         {
             using (Graphics graphics = this.CreateGraphics())
+            using (StringFormat format = new StringFormat(StringFormat.GenericDefault))
             {
-                StringFormat format = new StringFormat(StringFormat.GenericDefault);
                 // A layout width of 500 wraps longer titles, capping the measured width.
                 return graphics.MeasureString(text, font, 500, format);
             }

@@ -11,7 +11,7 @@ namespace BradaVio.ScannerApp
         private System.Windows.Forms.WebBrowser m_webBrowser;
         private string m_taggedText = string.Empty;
         private string m_htmlText;
-        private readonly string m_watermarkImageFilename = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "tempgiffile.gif");
+        private readonly string m_watermarkImageFilename = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString("N") + ".gif");
         private System.Windows.Forms.HorizontalAlignment m_alignment;
 
         /// <summary> 
@@ -25,6 +25,7 @@ namespace BradaVio.ScannerApp
                 components.Dispose();
             }
             base.Dispose(disposing);
+            System.IO.File.Delete(m_watermarkImageFilename);
         }
 
         #region Component Designer generated code
@@ -105,6 +106,10 @@ namespace BradaVio.ScannerApp
             set
             {
                 m_alignment = value;
+                if (!string.IsNullOrEmpty(m_taggedText))
+                {
+                    FormatTaggedText();
+                }
             }
         }
 
@@ -117,9 +122,10 @@ namespace BradaVio.ScannerApp
             stringBuilder = stringBuilder.Replace("&lt;em&gt;", "<strong style=\"color:red\">");
             stringBuilder = stringBuilder.Replace("&lt;/em&gt;", "</strong>");
             stringBuilder = stringBuilder.Replace("\n", "<br>");
-            stringBuilder.Insert(0, "<html><head><style type=\"text/css\">body {margin:0px;}#bg_image {width: 100%;height: 100%;left: 0px;top: 0px;position: absolute;z-index: 0;}#contents {width: 100%;height: 100%;left: 0px;top: 0px;position: absolute;z-index: 1;}</style></head><body style=\"font-family:'" + Font.FontFamily.Name + "'; font-size:" + Font.SizeInPoints + "pt;\"><div id=\"bg_image\"><img src=\"" + m_watermarkImageFilename + "\" style=\"width: 98%; height: 100%;\"></div><div id=\"contents\" align=\"" + (m_alignment == System.Windows.Forms.HorizontalAlignment.Center ? "center" : "left") + "\"><br>");
+            stringBuilder.Insert(0, "<html><head><style type=\"text/css\">body {margin:0px;}#bg_image {width: 100%;height: 100%;left: 0px;top: 0px;position: absolute;z-index: 0;}#contents {width: 100%;height: 100%;left: 0px;top: 0px;position: absolute;z-index: 1;}</style></head><body style=\"font-family:'" + Font.FontFamily.Name + "'; font-size:" + Font.SizeInPoints.ToString(System.Globalization.CultureInfo.InvariantCulture) + "pt;\"><div id=\"bg_image\"><img src=\"" + m_watermarkImageFilename + "\" style=\"width: 98%; height: 100%;\"></div><div id=\"contents\" align=\"" + (m_alignment == System.Windows.Forms.HorizontalAlignment.Center ? "center" : "left") + "\"><br>");
             stringBuilder.Append("</div></body></html>");
             m_htmlText = stringBuilder.ToString();
+            m_webBrowser.Navigated -= webBrowserNavigated;
             m_webBrowser.Navigated += webBrowserNavigated;
             m_webBrowser.Navigate("about:blank");
         }

@@ -290,6 +290,9 @@ namespace BradaVio.ScannerApp
 
         public void ClearPanel()
         {
+            // The removed menus are disposed, so their window handles are released.
+            foreach (Control menuControl in m_flowLayoutPanel.Controls.Cast<Control>().Concat(m_cachedMenuControls).ToList())
+                menuControl.Dispose();
             m_flowLayoutPanel.Controls.Clear();
             m_cachedMenuControls.Clear();
             m_instructionLabel.Text = string.Empty;
@@ -401,6 +404,7 @@ namespace BradaVio.ScannerApp
             while (menuControl.Id != lastMenuControl.Id && m_flowLayoutPanel.Controls.Count > 0)
             {
                 m_flowLayoutPanel.Controls.Remove(lastMenuControl);
+                lastMenuControl.Dispose();
                 lastMenuControl = m_flowLayoutPanel.Controls[m_flowLayoutPanel.Controls.Count - 1] as MenuControl;
             }
 
@@ -414,7 +418,9 @@ namespace BradaVio.ScannerApp
 
         private void PositionVINLabel()
         {
-            Size size = CreateGraphics().MeasureString(m_instructionLabel.Text, Font).ToSize();
+            Size size;
+            using (Graphics graphics = CreateGraphics())
+                size = graphics.MeasureString(m_instructionLabel.Text, Font).ToSize();
             // Example: a label at X 3 with text 200 pixels wide and a horizontal margin of 6
             // places the identification number at X 209.
             Point newPoint = new Point(m_instructionLabel.Location.X + size.Width + m_instructionLabel.Margin.Horizontal, m_instructionLabel.Location.Y);
@@ -486,7 +492,8 @@ namespace BradaVio.ScannerApp
             // had been answered and gets one.
             bool firstMenu = !inVINSummary;
 
-            dbSelectionMenuAdaptor.SetVehicleSelectionProviderMode(VehicleSelectionHandlerMode.GoBack);
+            if (dbSelectionMenuAdaptor != null)
+                dbSelectionMenuAdaptor.SetVehicleSelectionProviderMode(VehicleSelectionHandlerMode.GoBack);
 
             while (lastMenuControl.Id != e.Id)
             {
@@ -497,6 +504,7 @@ namespace BradaVio.ScannerApp
 
                 firstMenu = false;
 
+                lastMenuControl.Dispose();
                 lastMenuControl = m_flowLayoutPanel.Controls[m_flowLayoutPanel.Controls.Count - 1] as MenuControl;
             }
             

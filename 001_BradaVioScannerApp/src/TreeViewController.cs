@@ -311,8 +311,9 @@ namespace BradaVio.ScannerApp
         private void Select(CachedMenuTreeNode selectedNode)
         {
             // Only nodes reachable from the root have a CachedParent chain that CreatePath can
-            // follow to a common ancestor.
-            if (selectedNode == null || !m_rootNode.Contains(selectedNode))
+            // follow to a common ancestor; a loading placeholder has none.
+            if (selectedNode == null || !m_rootNode.Contains(selectedNode)
+                || (selectedNode != m_rootNode && selectedNode.CachedParent == null))
             {
                 throw new ArgumentException(
                     "Selected node has no connected path from current position");

@@ -1519,6 +1519,7 @@ namespace BradaVio.ScannerApp
                     {
                         DownloadFirmware(false);
                     }
+                    dialog.Dispose();
 
                     Run();
                 }
@@ -1591,14 +1592,14 @@ namespace BradaVio.ScannerApp
         private void OnLeavingStateMachine(object sender, StateMachineEntryExitEventArgs e)
         {
             m_executingStateMachineCount--;
-            // Close and suspension are allowed again only when the outermost state machine has
-            // exited.
+            // Close, suspension and new vehicle selection are allowed again only when the
+            // outermost state machine has exited.
             if (m_executingStateMachineCount == 0)
             {
                 CanClose = true;
                 m_suspensionFilter.AllowSuspension(true);
+                m_workspaceControl.SelectNewVehicleButtonEnabled = true;
             }
-            m_workspaceControl.SelectNewVehicleButtonEnabled = true;
         }
 
         private void OnPropertyChanged(string propertyName)

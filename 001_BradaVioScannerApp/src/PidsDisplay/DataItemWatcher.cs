@@ -157,6 +157,7 @@ namespace BradaVio.ScannerApp.PidsDisplay
         public void InvalidateTriggers()
         {
             m_displaySystem.InvalidateAllTriggers();
+            m_sampleToFireAt = SAMPLE_TO_FIRE_AT_NOT_SET;
         }
 
 

@@ -161,14 +161,11 @@ namespace BradaVio.ScannerApp.PidsDisplay
         #region EventHandling Methods
 
         /// <summary>
-        /// The custom list is reset before the prompt, so it is reset even when the user cancels
-        /// and stays on the screen.
+        /// The custom list is reset only once the user leaves; it stays when the user cancels and
+        /// stays on the screen.
         /// </summary>
         void PidsDataDisplayController_ExitingDataDisplay(object sender, CancelEventArgs e)
         {
-            // Reset custom PID list
-            ResetCustomPidList();
-
             // Warns only for a triggered snapshot: armed, paused by a trigger, and not saved.
             if (DataDisplaySystem.SnapshotArmed && !m_currentSnapshotSaved
                 && DataDisplaySystem.RecordOrPlaybackState == RecordOrPlaybackState.Paused)
@@ -185,6 +182,12 @@ namespace BradaVio.ScannerApp.PidsDisplay
                 {
                     e.Cancel = true;
                 }
+            }
+
+            if (!e.Cancel)
+            {
+                // Reset custom PID list
+                ResetCustomPidList();
             }
         }
 
@@ -310,11 +313,13 @@ namespace BradaVio.ScannerApp.PidsDisplay
 
         DialogResult ShowBradaVioItemSelectionDialog(IWin32Window parentForm, string dialogTitle, System.Drawing.Icon dialogIcon, List<CheckedDataItem> items, bool forceSelectAtLeastOne)
         {
-            CheckedDataItemListDialog dialog = new CheckedDataItemListDialog(items, forceSelectAtLeastOne);
-            dialog.Text = dialogTitle;
-            dialog.Icon = dialogIcon;
+            using (CheckedDataItemListDialog dialog = new CheckedDataItemListDialog(items, forceSelectAtLeastOne))
+            {
+                dialog.Text = dialogTitle;
+                dialog.Icon = dialogIcon;
 
-            return dialog.ShowDialog(parentForm);
+                return dialog.ShowDialog(parentForm);
+            }
         }
 
         /// <summary>
@@ -323,12 +328,14 @@ namespace BradaVio.ScannerApp.PidsDisplay
         /// </summary>
         DialogResult ShowBradaVioPropertiesDialog(IWin32Window parentForm, DataDisplaySystem displaySystem, int dataItemId)
         {
-            IndividualGraphPropertiesDialog individualPropertiesDialog = new IndividualGraphPropertiesDialog();
-            individualPropertiesDialog.Initialise(displaySystem as PidsDataDisplaySystem);
+            using (IndividualGraphPropertiesDialog individualPropertiesDialog = new IndividualGraphPropertiesDialog())
+            {
+                individualPropertiesDialog.Initialise(displaySystem as PidsDataDisplaySystem);
 
-            individualPropertiesDialog.SetDataSourceId(dataItemId);
+                individualPropertiesDialog.SetDataSourceId(dataItemId);
 
-            return individualPropertiesDialog.ShowDialog(parentForm);
+                return individualPropertiesDialog.ShowDialog(parentForm);
+            }
         }
 
         #endregion Dialog Event Handlers Methods
@@ -434,6 +441,7 @@ namespace BradaVio.ScannerApp.PidsDisplay
             dialog.Initialise(DataDisplaySystem);
             
             dialog.ShowDialog();
+            dialog.Dispose();
         }
 
         /// <summary>
@@ -451,6 +459,7 @@ namespace BradaVio.ScannerApp.PidsDisplay
             {
                 DataDisplaySystem.DataListFilter.Swap(dataSourceId, propertiesDialog.CurrentDataSourceId);
             }
+            propertiesDialog.Dispose();
         }
 
         
@@ -534,6 +543,7 @@ namespace BradaVio.ScannerApp.PidsDisplay
         {
             UnitsSetupDialog dialog = new UnitsSetupDialog(m_unitsSetupAdaptor);
             dialog.ShowDialog();
+            dialog.Dispose();
         }
 
         /// <summary>

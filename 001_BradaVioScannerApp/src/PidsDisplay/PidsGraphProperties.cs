@@ -123,10 +123,10 @@ namespace BradaVio.ScannerApp.PidsDisplay
             {
                 m_trigger.IsTriggerPositionSet = true;
                 // High is set before low and after the flag, and these setters notify the markers.
-                // Read here, YAxisRange is still the plain base range while the trigger is off,
-                // e.g. 0 to 100 gives lines at 100 and 0.
-                m_trigger.HighTriggerPosition = YAxisRange.Maximum;
-                m_trigger.LowTriggerPosition = YAxisRange.Minimum;
+                // The trigger is already on here, so the plain base range is read, leaving out
+                // earlier positions, e.g. 0 to 100 gives lines at 100 and 0.
+                m_trigger.HighTriggerPosition = base.YAxisRange.Maximum;
+                m_trigger.LowTriggerPosition = base.YAxisRange.Minimum;
             }
 
             //

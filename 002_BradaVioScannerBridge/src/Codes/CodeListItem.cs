@@ -86,9 +86,13 @@ namespace BradaVio.ScannerBridge.Codes
             // A non-CodeListItem argument becomes null here, so the result is false.
             return this == (obj as CodeListItem);
         }
+        /// <summary>
+        /// Hashes only the code number, since the attribute values are settable; equal items share
+        /// a code number, so they hash alike.
+        /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return m_codeNumber == null ? 0 : m_codeNumber.GetHashCode();
         }
     }
 }

@@ -57,7 +57,8 @@ namespace BradaVio.ScannerApp.PidsDisplay.Dialogs {
             int maximumWidth = 60;
 
             // Get maximum text width
-            Graphics g = Graphics.FromImage( new Bitmap( this.Width , this.Height ) );
+            Bitmap bitmap = new Bitmap( this.Width , this.Height );
+            Graphics g = Graphics.FromImage( bitmap );
             // Column width is measured text plus margin plus check box width, with a 60 pixel
             // floor. For example, a 140 pixel text with a 6 pixel margin and a 13 pixel check box
             // gives 159.
@@ -68,6 +69,8 @@ namespace BradaVio.ScannerApp.PidsDisplay.Dialogs {
                 if ( itemWidth > maximumWidth )
                     maximumWidth = itemWidth;
             }
+            g.Dispose();
+            bitmap.Dispose();
 
             // Set column width
             this.m_checkedListBox.ColumnWidth = maximumWidth + this.m_checkedListBox.Margin.Horizontal + checkBoxSize;
@@ -152,6 +155,9 @@ namespace BradaVio.ScannerApp.PidsDisplay.Dialogs {
             Rectangle selectedItemRectangle = this.m_checkedListBox.GetItemRectangle( this.m_checkedListBox.SelectedIndex );
             // Get cursor location with respect to the CheckedListBox
             Point cursorLoc = this.m_checkedListBox.PointToClient( Cursor.Position );
+            // A click on no item, such as an empty area of the list, toggles nothing.
+            if ( this.m_checkedListBox.IndexFromPoint( cursorLoc ) == ListBox.NoMatches )
+                return;
             // If the mouse click is not on a check box
             if ( cursorLoc.X < selectedItemRectangle.Left ||
                 cursorLoc.X > selectedItemRectangle.Right ||
