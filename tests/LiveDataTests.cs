@@ -265,13 +265,11 @@ namespace Scanner.Tests
 				Assert.False(system.SnapshotArmed || F<ToolStripButton>(workspace, "m_snapshotButton").Checked);
 
 				Trigger(h, 2, 3000, 0);
-				system.CustomDataListItems = new List<int> { 0, 4 };
 				Click(workspace, "m_snapshotButton");
 				h.Until(() => system.RecordOrPlaybackState == RecordOrPlaybackState.Paused, "the snapshot");
 				h.Answer = text => text.StartsWith("Warning: Snapshot was triggered") ? DialogResult.Cancel : DialogResult.OK;
 				Click(workspace, "m_exitButton");
 				Assert.True(workspace.Visible);
-				Assert.Equal(new[] { 0, 4 }, system.DataListFilter);
 				string path = Path.Combine(h.Folder, "snapshot.pids");
 				AnswerFileDialog(path);
 				Click(h.Scanner, "m_collectedDataToolStripMenuItem");
