@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using BradaVio.Interfaces.Module;
 using BradaVio.ScannerApp.DataDisplay;
 using BradaVio.ScannerBridge;
 using BradaVio.ScannerBridge.Firmware;
@@ -39,15 +38,14 @@ namespace BradaVio.ScannerApp
         {
             // Display message that new firmware is available
             // be sure to use the standard dispatcher for messageboxes - so that Xt Datacenter can capture them as well
-            IMessageBoxProvider MessageBoxProvider = UIBase.MessageBoxProvider;
             // Only OK counts as consent. Cancel or any other result declines the update.
-            if (MessageBoxProvider.ShowMessageBox("The firmware on your Scanner hardware device does not match" + Environment.NewLine +
-                                                  "the firmware used by this version of the software." + Environment.NewLine +
-                                                  "The firmware download operation takes a few minutes." + Environment.NewLine + Environment.NewLine +
-                                                  "Press Ok to update your Scanner hardware or Cancel to continue without updating", 
-                                                  "Hardware Firmware Download", 
-                                                  MessageBoxButtons.OKCancel,
-                                                  MessageBoxIcon.Question ) == DialogResult.OK)
+            if (UIBase.MessageBoxProvider.ShowMessageBox("The firmware on your Scanner hardware device does not match" + Environment.NewLine +
+                                                         "the firmware used by this version of the software." + Environment.NewLine +
+                                                         "The firmware download operation takes a few minutes." + Environment.NewLine + Environment.NewLine +
+                                                         "Press Ok to update your Scanner hardware or Cancel to continue without updating", 
+                                                         "Hardware Firmware Download", 
+                                                         MessageBoxButtons.OKCancel,
+                                                         MessageBoxIcon.Question ) == DialogResult.OK)
             {
                 return true;
             }

@@ -18,17 +18,16 @@ namespace BradaVio.ScannerApp
         public ListViewWithLinkColumn()
             : base()
         {
-            this.DrawSubItem += new DrawListViewSubItemEventHandler(listView1_DrawSubItem);
+            this.DrawSubItem += new DrawListViewSubItemEventHandler(ListViewWithLinkColumnOnDrawSubItem);
 
             this.OwnerDraw = true;
         }
 
-        private void listView1_DrawSubItem(object sender, DrawListViewSubItemEventArgs e)
+        private void ListViewWithLinkColumnOnDrawSubItem(object sender, DrawListViewSubItemEventArgs e)
         {
-            Rectangle bounds = e.Bounds;
             // Centres the text vertically in the cell: a 20-pixel-high cell with a 14-pixel font
             // gives y = Y + 10 - 7 = Y + 3.
-            int y_cord = bounds.Y + (e.Bounds.Height / 2) - (e.SubItem.Font.Height / 2);
+            int y_cord = e.Bounds.Y + (e.Bounds.Height / 2) - (e.SubItem.Font.Height / 2);
             int x_cord = e.Bounds.X + 2;
 
             // link sub items are drawn as underlined text
@@ -48,11 +47,10 @@ namespace BradaVio.ScannerApp
                     }
                 }
 
-                LinkSubItem subItem = e.SubItem as LinkSubItem;
-                using (Font new_f = new Font(this.Font, System.Drawing.FontStyle.Underline))
+                using (Font underlineFont = new Font(this.Font, System.Drawing.FontStyle.Underline))
                 {
-                    e.Graphics.DrawString(subItem.Text,
-                        new_f,
+                    e.Graphics.DrawString(e.SubItem.Text,
+                        underlineFont,
                         SystemBrushes.HotTrack,
                         x_cord,
                         y_cord);
@@ -68,12 +66,7 @@ namespace BradaVio.ScannerApp
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
-            Point p = e.Location;
-
-            ListViewItem lvi = GetItemAt(p.X, p.Y);
-
-            // HitTest supplies the cell under the pointer; lvi from GetItemAt is not used in the
-            // cursor decision.
+            // HitTest supplies the cell under the pointer.
             ListViewItem.ListViewSubItem h = HitTest(e.Location).SubItem;
             // Over a link cell the hand cursor is set and the base handler is not called, so
             // MouseMove listeners only hear about movement outside link cells.

@@ -31,9 +31,8 @@ namespace BradaVio.ScannerApp
                 if (mf.Extension.ToUpper() == ".PDF")
                 {
                     p.StartInfo.FileName = "iexplore.exe";
-                    FileInfo i = new FileInfo(documentFileName);
                     // Quotes the full path so a path containing spaces stays a single argument.
-                    p.StartInfo.Arguments = "\"" + i.FullName + "\"";
+                    p.StartInfo.Arguments = "\"" + mf.FullName + "\"";
                     p.Start();
                 }
                 else

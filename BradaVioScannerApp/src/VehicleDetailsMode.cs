@@ -1,7 +1,7 @@
 namespace BradaVio.ScannerApp
 {
     /// <summary>
-    /// The file name does not match this type; look here for VehicleDetailsMode.
+    /// What the vehicle details control shows: SelectVehicle while a vehicle is chosen, TreeView once it is confirmed.
     /// </summary>
     internal enum VehicleDetailsMode { SelectVehicle, TreeView }
 }
