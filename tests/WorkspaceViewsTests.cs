@@ -11,7 +11,7 @@ using Menu = BradaVio.ScannerBridge.Menus.Menu;
 namespace Scanner.Tests
 {
 	/// <summary>
-	/// The workspace views after the vehicle is confirmed (DESIGN job 4), on the sample EOBD
+	/// The workspace views after the vehicle is confirmed, on the sample EOBD
 	/// database: Restricted mode, petrol, the Engine ECU, then the Core "Functions" menu.
 	/// </summary>
 	public class WorkspaceViewsTests
