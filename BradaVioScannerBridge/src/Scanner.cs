@@ -151,11 +151,11 @@ namespace BradaVio.ScannerBridge
 				{
 					return;
 				}
-				if (result == 1)
+				if (result == (int)InitReturnCodes.SSMNotConnected)
 				{
 					RaiseEvent(ScannerHardwareDisconnected, EventArgs.Empty);
 				}
-				else if (result == 0)
+				else if (result == (int)InitReturnCodes.Success)
 				{
 					RaiseEvent(InitialiseTroubleshooterUI, new UserInteractorEventArgs());
 					kernel.Start();

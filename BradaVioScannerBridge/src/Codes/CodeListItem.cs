@@ -20,8 +20,7 @@ namespace BradaVio.ScannerBridge.Codes
             // length and layout. Equality compares attributes by position.
             foreach (CodeAttributeType codeAttributeType in Enum.GetValues(typeof(CodeAttributeType)))
             {
-                CodeListAttribute codeListAttribute = new CodeListAttribute(codeAttributeType);
-                m_codeListAttributeList.Add(codeListAttribute);
+                m_codeListAttributeList.Add(new CodeListAttribute(codeAttributeType));
             }
         }
 

@@ -87,8 +87,7 @@ namespace BradaVio.ScannerBridge.LegacyDisplay
 		protected virtual void OnLEDUpdated()
 		{
 			// The event args receive the live status array, which later commands keep updating.
-			LEDUpdatedEventArgs args = new LEDUpdatedEventArgs(m_ledStatusArray);
-			RaiseEvent(LEDUpdated, args);
+			RaiseEvent(LEDUpdated, new LEDUpdatedEventArgs(m_ledStatusArray));
 		}
 		#endregion
 	}

@@ -66,13 +66,13 @@ namespace BradaVio.ScannerBridge.VinSummary
 					{
 						VehicleConfirmed(this, new VehicleConfirmedEventArgs(vehicleDetails));
 					}
-					Answer(1);
+					Answer((int)VINSummaryResponse.Yes);
 					break;
 				case VINSummaryResponse.Yes:
-					Answer(1);
+					Answer((int)VINSummaryResponse.Yes);
 					break;
 				default:
-					Answer(0);
+					Answer((int)VINSummaryResponse.No);
 					break;
 			}
 		}
