@@ -84,7 +84,7 @@ namespace BradaVio.ScannerApp
 		private int m_executingStateMachineCount = 0;
 		private bool m_moduleVehicleSelectionComplete;
 		private Control m_previousControl;
-		private bool m_inDirectOdbMode;
+		private bool m_inDirectObdMode;
 		#endregion
 
         #region NEW MENU CONTROLS
@@ -100,8 +100,8 @@ namespace BradaVio.ScannerApp
         private System.Windows.Forms.ToolStripMenuItem m_screenshotToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem m_collectedDataToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem m_loadToolStripMenuItem;
-        private System.Windows.Forms.ToolStripSeparator toolStripMenuItem1;
-        private System.Windows.Forms.ToolStripMenuItem m_toolStripMenuItem3;
+        private System.Windows.Forms.ToolStripSeparator m_fileToolStripSeparator;
+        private System.Windows.Forms.ToolStripMenuItem m_printToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem m_screenToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem m_troubleshooterToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem m_editToolStripMenuItem;
@@ -349,7 +349,7 @@ namespace BradaVio.ScannerApp
             if (targetModule.Control.GetType() == this.GetType())
             {
                 // Entering Scanner
-                if (m_inDirectOdbMode)
+                if (m_inDirectObdMode)
                 {
                     CreateDirectObdVDoc();
                     return true;
@@ -364,7 +364,7 @@ namespace BradaVio.ScannerApp
             else if (sourceModule.Control.GetType() == this.GetType())
             {
                 // Leaving Scanner
-                if (m_inDirectOdbMode)
+                if (m_inDirectObdMode)
                 {
                     // While any state machine is running, leaving OBD Direct mode is always
                     // refused.
@@ -390,12 +390,12 @@ namespace BradaVio.ScannerApp
 
         private void CloseDirectObdVDoc()
         {
-            if (m_inDirectOdbMode)
+            if (m_inDirectObdMode)
             {
                 m_vdocAccessor.Current.Techview.IsDeleted = true;
                 m_vdocController.Save();
                 m_vdocController.Close();
-                m_inDirectOdbMode = false;
+                m_inDirectObdMode = false;
                 if (m_sideBySideMenuView != null)
                 {
                     m_sideBySideMenuView.IsDirectObdMode = false;
@@ -622,8 +622,7 @@ namespace BradaVio.ScannerApp
 
         private void SetUpDataViewModeMenuItem()
         {
-            DataViewMode defaultDataViewMode = Settings.Default.PidViewMode;
-            m_pidsController.DataDisplaySystem.DataViewMode = defaultDataViewMode;
+            m_pidsController.DataDisplaySystem.DataViewMode = Settings.Default.PidViewMode;
             // Called directly so the menu marks match the stored mode even if the assignment above
             // raised no PropertyChanged.
             OnDataViewModeChanged();
@@ -1002,10 +1001,10 @@ namespace BradaVio.ScannerApp
             // The flag must be set before ActivateModule, because activation calls
             // CanAllowActivation, which reads it to create the direct OBD document. On a refused
             // activation the flag is reset so the next normal entry asks for a vehicle ID.
-            m_inDirectOdbMode = true;
+            m_inDirectObdMode = true;
             if (m_host != null && !m_host.ActivateModule(this))
             {
-                m_inDirectOdbMode = false;
+                m_inDirectObdMode = false;
                 UIBase.MessageBoxProvider.ShowMessageBox("Scanner is unable to become active.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
@@ -1119,7 +1118,7 @@ namespace BradaVio.ScannerApp
         private void OnChangeVehicleDetails(object sender, ChangeVehicleEventArgs e)
         {
 
-            if (m_inDirectOdbMode)
+            if (m_inDirectObdMode)
             {
                 // Not possible to change VIN/CVID when in OBDII mode so restore original VIN/CVID.
                 OnRevertToOriginalId(sender, e);
@@ -1450,8 +1449,7 @@ namespace BradaVio.ScannerApp
         {
             if (this.InvokeRequired)
             {
-                RestartScannerCallback raiseEventCallback = new RestartScannerCallback(RestartScanner);
-                BeginInvoke(raiseEventCallback);
+                BeginInvoke(new RestartScannerCallback(RestartScanner));
             }
             else
             {
@@ -1638,7 +1636,7 @@ namespace BradaVio.ScannerApp
             {
                 ShowUnableToCloseMessage();
 
-                if (m_canClose && m_inDirectOdbMode)
+                if (m_canClose && m_inDirectObdMode)
                 {
                     CloseDirectObdVDoc();
                 }
@@ -1731,7 +1729,7 @@ namespace BradaVio.ScannerApp
                 m_dbSelectionMenuAdaptor.Initialise(m_broker, primaryInfoFileLocation, Settings.Default.VATXMLFile, m_scanner, m_scannerSettings.OperatingMode);
                 // Seventeen dashes, one for each character of a standard 17-character VIN, meaning
                 // no character is known yet.
-                m_dbSelectionMenuAdaptor.CurrentVINMask = "-----------------";
+                m_dbSelectionMenuAdaptor.CurrentVINMask = StringConstants.EMPTY_VIN_MASK;
                 m_vehicleDetailsControl.SetMode(VehicleDetailsMode.SelectVehicle);
                 m_popupMenuForm.Active = true;
                 m_workspaceControl.WorkspaceMenuView.Active = false;
@@ -1793,8 +1791,8 @@ namespace BradaVio.ScannerApp
             this.m_screenshotToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.m_collectedDataToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.m_loadToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
-            this.m_toolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
+            this.m_fileToolStripSeparator = new System.Windows.Forms.ToolStripSeparator();
+            this.m_printToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.m_screenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.m_troubleshooterToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.m_editToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -1852,8 +1850,8 @@ namespace BradaVio.ScannerApp
             this.m_fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.m_saveToolStripMenuItem,
             this.m_loadToolStripMenuItem,
-            this.toolStripMenuItem1,
-            this.m_toolStripMenuItem3});
+            this.m_fileToolStripSeparator,
+            this.m_printToolStripMenuItem});
             this.m_fileToolStripMenuItem.Name = "m_fileToolStripMenuItem";
             this.m_fileToolStripMenuItem.Size = new System.Drawing.Size(35, 20);
             this.m_fileToolStripMenuItem.Text = "&File";
@@ -1889,19 +1887,19 @@ namespace BradaVio.ScannerApp
             this.m_loadToolStripMenuItem.Text = "Load Collected Data...";
             this.m_loadToolStripMenuItem.Click += new System.EventHandler(this.m_loadToolStripMenuItem_Click);
             // 
-            // toolStripMenuItem1
+            // m_fileToolStripSeparator
             // 
-            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-            this.toolStripMenuItem1.Size = new System.Drawing.Size(106, 6);
+            this.m_fileToolStripSeparator.Name = "m_fileToolStripSeparator";
+            this.m_fileToolStripSeparator.Size = new System.Drawing.Size(106, 6);
             // 
-            // m_toolStripMenuItem3
+            // m_printToolStripMenuItem
             // 
-            this.m_toolStripMenuItem3.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.m_printToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.m_screenToolStripMenuItem,
             this.m_troubleshooterToolStripMenuItem});
-            this.m_toolStripMenuItem3.Name = "m_toolStripMenuItem3";
-            this.m_toolStripMenuItem3.Size = new System.Drawing.Size(109, 22);
-            this.m_toolStripMenuItem3.Text = "&Print";
+            this.m_printToolStripMenuItem.Name = "m_printToolStripMenuItem";
+            this.m_printToolStripMenuItem.Size = new System.Drawing.Size(109, 22);
+            this.m_printToolStripMenuItem.Text = "&Print";
             // 
             // m_screenToolStripMenuItem
             // 
