@@ -90,8 +90,8 @@ namespace BradaVio.ScannerApp.PidsDisplay
             m_unitsSetupAdaptor.UnitTypeChanged += new EventHandler<BradaVio.ScannerBridge.UnitsChangedEventArgs>(m_unitsSetupAdaptor_UnitTypeChanged);
 
 
-            DataSource.DataCollectionStarted +=new EventHandler(m_dataSource_DataCollectionStarted);
-            ExitedDataDisplay        += new EventHandler(PidsDisplayController_ExitedDataDisplay);
+            DataSource.DataCollectionStarted +=new EventHandler(DataSource_DataCollectionStarted);
+            ExitedDataDisplay        += new EventHandler(PidsDataDisplayController_ExitedDataDisplay);
             ExitingDataDisplay       += new CancelEventHandler(PidsDataDisplayController_ExitingDataDisplay);
 
             if (DataSource != null)
@@ -243,12 +243,11 @@ namespace BradaVio.ScannerApp.PidsDisplay
         /// Turns off the alarm on every data item, not just the listed ones, so alarms do not carry
         /// over to the next session.
         /// </summary>
-        void PidsDisplayController_ExitedDataDisplay(object sender, EventArgs e)
+        void PidsDataDisplayController_ExitedDataDisplay(object sender, EventArgs e)
         {
             foreach(int id in DataSource.DataItemIds)
             {
-                PidsGraphDataSourceAdaptor da = DataDisplaySystem.GetDataSourceFor(id);
-                da.AlarmEnabled = false;
+                DataDisplaySystem.GetDataSourceFor(id).AlarmEnabled = false;
             }
         }
 
@@ -274,31 +273,30 @@ namespace BradaVio.ScannerApp.PidsDisplay
             ToolStripSeparator toolStripSeparator1 = new ToolStripSeparator();
             toolStripSeparator1.Size = new System.Drawing.Size(6, 27);
 
-            // Despite the m_ prefix these are locals. The buttons are owned by the tool strip once
-            // they are added to it.
-            ToolStripButton m_alarmsButton = new ToolStripButton();
-            m_alarmsButton.Image = Properties.Resources.AlarmImage;
-            m_alarmsButton.ImageScaling = ToolStripItemImageScaling.None;
-            m_alarmsButton.ImageTransparentColor = System.Drawing.Color.Magenta;
-            m_alarmsButton.Name = "m_alarmsButton";
-            m_alarmsButton.Size = new System.Drawing.Size(63, 24);
-            m_alarmsButton.Text = "Alarms";
-            m_alarmsButton.Click += new System.EventHandler(this.alarmsButton_Click);
+            // The buttons are owned by the tool strip once they are added to it.
+            ToolStripButton alarmsButton = new ToolStripButton();
+            alarmsButton.Image = Properties.Resources.AlarmImage;
+            alarmsButton.ImageScaling = ToolStripItemImageScaling.None;
+            alarmsButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+            alarmsButton.Name = "m_alarmsButton";
+            alarmsButton.Size = new System.Drawing.Size(63, 24);
+            alarmsButton.Text = "Alarms";
+            alarmsButton.Click += new System.EventHandler(this.alarmsButton_Click);
 
             dataWorkspaceControl.GraphsContextMenu = 
                 new GraphsContextMenu(this);
 
-            ToolStripButton m_graphPropertiesButton = new ToolStripButton();
-            m_graphPropertiesButton.Image = Properties.Resources.DataItemPropertiesImage;
-            m_graphPropertiesButton.ImageScaling = ToolStripItemImageScaling.None;
-            m_graphPropertiesButton.ImageTransparentColor = System.Drawing.Color.Magenta;
-            m_graphPropertiesButton.Name = "m_graphPropertiesButton";
-            m_graphPropertiesButton.Size = new System.Drawing.Size(80, 24);
-            m_graphPropertiesButton.Text = "Properties";
-            m_graphPropertiesButton.Click += GraphPropertiesButtonOnClick;
+            ToolStripButton graphPropertiesButton = new ToolStripButton();
+            graphPropertiesButton.Image = Properties.Resources.DataItemPropertiesImage;
+            graphPropertiesButton.ImageScaling = ToolStripItemImageScaling.None;
+            graphPropertiesButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+            graphPropertiesButton.Name = "m_graphPropertiesButton";
+            graphPropertiesButton.Size = new System.Drawing.Size(80, 24);
+            graphPropertiesButton.Text = "Properties";
+            graphPropertiesButton.Click += GraphPropertiesButtonOnClick;
 
             dataWorkspaceControl.ToolStrip.Items.AddRange(
-                new ToolStripItem[] { toolStripSeparator1, m_alarmsButton, m_graphPropertiesButton });
+                new ToolStripItem[] { toolStripSeparator1, alarmsButton, graphPropertiesButton });
         }
 
         public void GraphPropertiesButtonOnClick(object sender, EventArgs e)
@@ -349,7 +347,7 @@ namespace BradaVio.ScannerApp.PidsDisplay
         /// The MemoryLow subscription is removed only in FireExitedDataItemDisplay. Starting
         /// collection twice before exiting subscribes the handler twice.
         /// </summary>
-        void m_dataSource_DataCollectionStarted(object sender, EventArgs e)
+        void DataSource_DataCollectionStarted(object sender, EventArgs e)
         {
             DataDisplaySystem.RecordOrPlaybackState = RecordOrPlaybackState.Recording;
             MemoryMonitor.MemoryLow += OnMemoryLow;
@@ -468,7 +466,7 @@ namespace BradaVio.ScannerApp.PidsDisplay
         {
             // Interval is in ms. For example, 28,800,000 ms times 10,000 ticks/ms gives
             // 288,000,000,000 ticks, which prints as 08:00:00.
-            TimeSpan timeRunning = new TimeSpan((long)(m_collectionTimer.Interval * TimeSpan.TicksPerMillisecond));
+            TimeSpan timeRunning = new TimeSpan(m_collectionTimer.Interval * TimeSpan.TicksPerMillisecond);
 
             string limitReason = timeRunning.ToString() +
                         " has elapsed." +

@@ -1,7 +1,7 @@
 using BradaVio.ScannerApp.DataDisplay;
 using System.ComponentModel;
 using BradaVio.ScannerBridge.Pids;
-using SrvInt = BradaVio.ScannerApp.Properties.Settings;
+using Settings = BradaVio.ScannerApp.Properties.Settings;
 
 namespace BradaVio.ScannerApp.PidsDisplay
 {
@@ -13,9 +13,9 @@ namespace BradaVio.ScannerApp.PidsDisplay
     {
         #region ManagedDataItemsList
 
-        protected override DataListFilter CreateFilteringData(DisplayData m_dataItemsData)
+        protected override DataListFilter CreateFilteringData(DisplayData dataItemsData)
         {
-            return new PidsDataListFilter(m_dataItemsData, m_customPidsListAdaptor);
+            return new PidsDataListFilter(dataItemsData, m_customPidsListAdaptor);
         }
 
         #endregion ManagedDataItemsList
@@ -132,7 +132,7 @@ namespace BradaVio.ScannerApp.PidsDisplay
             }
         }
 
-        #endregion SpecificHelperMethods
+        #endregion PublicHelperMethods
 
         #region PersistingUserSettings
 
@@ -142,30 +142,30 @@ namespace BradaVio.ScannerApp.PidsDisplay
         /// </summary>
         public override void LoadUserSettings()
         {
-            DataViewMode = SrvInt.Default.PidViewMode;
-            SharedGraphProperties.SetColor("Graph Background", SrvInt.Default.BackgroundColor);
-            SharedGraphProperties.SetColor("Plot", SrvInt.Default.PlotColor);
-            SharedGraphProperties.DisplayGrid = SrvInt.Default.ShowGrid;
-            SharedGraphProperties.ShowXAxisValues = SrvInt.Default.ShowXAxisValues;
-            SharedGraphProperties.ShowYAxisValues = SrvInt.Default.ShowYAxisValues;
-            NumberOfGraphs = SrvInt.Default.NumberOfGraphs;
-            SamplesToTakeAfterTrigger = SrvInt.Default.SamplesAfterTrigger ;
+            DataViewMode = Settings.Default.PidViewMode;
+            SharedGraphProperties.SetColor("Graph Background", Settings.Default.BackgroundColor);
+            SharedGraphProperties.SetColor("Plot", Settings.Default.PlotColor);
+            SharedGraphProperties.DisplayGrid = Settings.Default.ShowGrid;
+            SharedGraphProperties.ShowXAxisValues = Settings.Default.ShowXAxisValues;
+            SharedGraphProperties.ShowYAxisValues = Settings.Default.ShowYAxisValues;
+            NumberOfGraphs = Settings.Default.NumberOfGraphs;
+            SamplesToTakeAfterTrigger = Settings.Default.SamplesAfterTrigger ;
         }
 
         public override void SaveUserSettings()
         {
-            SrvInt.Default.PidViewMode = DataViewMode;
-            SrvInt.Default.BackgroundColor = SharedGraphProperties.GetColor("Graph Background");
-            SrvInt.Default.PlotColor = SharedGraphProperties.GetColor("Plot");
-            SrvInt.Default.ShowGrid = SharedGraphProperties.DisplayGrid;
+            Settings.Default.PidViewMode = DataViewMode;
+            Settings.Default.BackgroundColor = SharedGraphProperties.GetColor("Graph Background");
+            Settings.Default.PlotColor = SharedGraphProperties.GetColor("Plot");
+            Settings.Default.ShowGrid = SharedGraphProperties.DisplayGrid;
 
-            SrvInt.Default.NumberOfGraphs = NumberOfGraphs;
-            SrvInt.Default.SamplesAfterTrigger = SamplesToTakeAfterTrigger;
-            SrvInt.Default.ShowXAxisValues = SharedGraphProperties.ShowXAxisValues;
-            SrvInt.Default.ShowYAxisValues = SharedGraphProperties.ShowYAxisValues;
+            Settings.Default.NumberOfGraphs = NumberOfGraphs;
+            Settings.Default.SamplesAfterTrigger = SamplesToTakeAfterTrigger;
+            Settings.Default.ShowXAxisValues = SharedGraphProperties.ShowXAxisValues;
+            Settings.Default.ShowYAxisValues = SharedGraphProperties.ShowYAxisValues;
 
             // Nothing is persisted until Save is called.
-            SrvInt.Default.Save();           
+            Settings.Default.Save();           
         }
 
         #endregion

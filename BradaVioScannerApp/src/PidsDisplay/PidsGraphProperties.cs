@@ -19,10 +19,8 @@ namespace BradaVio.ScannerApp.PidsDisplay
         public PidsGraphProperties(PidsDataDisplaySystem displaySystem, int dataItemId)
             : base(displaySystem, dataItemId)
         {
-            PidsGraphDataSourceAdaptor pidsDataSource = displaySystem.GetDataSourceFor(dataItemId);
-            // The data source adaptor for the item doubles as its trigger, so the cast assumes
-            // every adaptor implements ITrigger.
-            m_trigger = (ITrigger)pidsDataSource;
+            // The data source adaptor for the item doubles as its trigger.
+            m_trigger = displaySystem.GetDataSourceFor(dataItemId);
             m_trigger.PropertyChanged += new PropertyChangedEventHandler(m_trigger_PropertyChanged);
 
             CreateTriggerMarkers();

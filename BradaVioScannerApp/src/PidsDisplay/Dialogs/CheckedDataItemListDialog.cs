@@ -62,7 +62,7 @@ namespace BradaVio.ScannerApp.PidsDisplay.Dialogs {
             // Column width is measured text plus margin plus check box width, with a 60 pixel
             // floor. For example, a 140 pixel text with a 6 pixel margin and a 13 pixel check box
             // gives 159.
-            int checkBoxSize = ( int ) SystemInformation.MenuCheckSize.Width;
+            int checkBoxSize = SystemInformation.MenuCheckSize.Width;
             int itemWidth;
             foreach ( CheckedDataItem item in this.m_dataList ) {
                 itemWidth = ( int ) g.MeasureString( item.Text , XtFontProvider.Font ).Width;
@@ -138,8 +138,8 @@ namespace BradaVio.ScannerApp.PidsDisplay.Dialogs {
             // Create new tool tip
             int index = this.m_checkedListBox.IndexFromPoint( this.m_mousePosition );
             int lineCount = this.m_checkedListBox.ClientRectangle.Height / this.m_checkedListBox.GetItemHeight( 0 );
-            if ( index != -1 ) {
-                int x = ( index / lineCount ) * this.m_checkedListBox.ColumnWidth + ( int ) SystemInformation.MenuCheckSize.Width + this.m_checkedListBox.Margin.Horizontal;
+            if ( index != ListBox.NoMatches ) {
+                int x = ( index / lineCount ) * this.m_checkedListBox.ColumnWidth + SystemInformation.MenuCheckSize.Width + this.m_checkedListBox.Margin.Horizontal;
                 int y = ( index % lineCount ) * this.m_checkedListBox.GetItemHeight( 0 );
                 this.m_toolTip.Show( this.m_checkedListBox.Items[index].ToString() , this.m_checkedListBox , x , y );
             }
@@ -206,7 +206,7 @@ namespace BradaVio.ScannerApp.PidsDisplay.Dialogs {
         }
 
         // Event: Mouse move
-        private void m_checkedDataItemList_MouseMove( object sender , MouseEventArgs e ) {
+        private void m_checkedListBox_MouseMove( object sender , MouseEventArgs e ) {
             if ( this.m_mousePosition != e.Location ) {
                 this.m_mousePosition = e.Location;
             }
@@ -291,7 +291,7 @@ namespace BradaVio.ScannerApp.PidsDisplay.Dialogs {
             this.m_checkedListBox.Size = new System.Drawing.Size( 639 , 403 );
             this.m_checkedListBox.TabIndex = 0;
             this.m_checkedListBox.DoubleClick += new System.EventHandler( this.m_checkedListBox_DoubleClick );
-            this.m_checkedListBox.MouseMove += new System.Windows.Forms.MouseEventHandler( this.m_checkedDataItemList_MouseMove );
+            this.m_checkedListBox.MouseMove += new System.Windows.Forms.MouseEventHandler( this.m_checkedListBox_MouseMove );
             this.m_checkedListBox.Click += new System.EventHandler( this.m_checkedListBox_Click );
             // 
             // m_deselectAllButton

@@ -10,7 +10,7 @@ namespace BradaVio.ScannerApp.PidsDisplay.Dialogs
         private Button m_saveButton;
         private Button m_continueButton;
         private Label m_reasonLabel;
-        private Label label2;
+        private Label m_questionLabel;
         private Button m_exitButton;
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace BradaVio.ScannerApp.PidsDisplay.Dialogs
             this.m_saveButton = new Button();
             this.m_continueButton = new Button();
             this.m_reasonLabel = new Label();
-            this.label2 = new Label();
+            this.m_questionLabel = new Label();
             this.m_exitButton = new Button();
             this.SuspendLayout();
             //
@@ -130,15 +130,15 @@ namespace BradaVio.ScannerApp.PidsDisplay.Dialogs
             this.m_reasonLabel.TabIndex = 3;
             this.m_reasonLabel.TextAlign = ContentAlignment.MiddleCenter;
             //
-            // label2
+            // m_questionLabel
             //
-            this.label2.AutoSize = true;
-            this.label2.BackColor = Color.Transparent;
-            this.label2.Location = new Point(116, 229);
-            this.label2.Name = "label2";
-            this.label2.Size = new Size(314, 13);
-            this.label2.TabIndex = 4;
-            this.label2.Text = "Do you want to clear the buffer, save the buffer, exit or continue?";
+            this.m_questionLabel.AutoSize = true;
+            this.m_questionLabel.BackColor = Color.Transparent;
+            this.m_questionLabel.Location = new Point(116, 229);
+            this.m_questionLabel.Name = "m_questionLabel";
+            this.m_questionLabel.Size = new Size(314, 13);
+            this.m_questionLabel.TabIndex = 4;
+            this.m_questionLabel.Text = "Do you want to clear the buffer, save the buffer, exit or continue?";
             //
             // m_exitButton
             //
@@ -164,7 +164,7 @@ namespace BradaVio.ScannerApp.PidsDisplay.Dialogs
             this.ClientSize = new Size(546, 366);
             this.ControlBox = false;
             this.Controls.Add(this.m_exitButton);
-            this.Controls.Add(this.label2);
+            this.Controls.Add(this.m_questionLabel);
             this.Controls.Add(this.m_reasonLabel);
             this.Controls.Add(this.m_continueButton);
             this.Controls.Add(this.m_saveButton);
