@@ -80,9 +80,7 @@ namespace BradaVio.ScannerApp
             int titleWidth = Convert.ToInt32(textSize.Width) + 30;
             int menuWidth = menuControl.Width + menuControl.Margin.Horizontal;
 
-            int width = titleWidth > menuWidth ? titleWidth : menuWidth;
-
-            return width;
+            return titleWidth > menuWidth ? titleWidth : menuWidth;
         }
 
         /// <summary>

@@ -299,7 +299,7 @@ namespace BradaVio.ScannerApp
 
             // There are seventeen dashes, one for each character of a vehicle identification
             // number.
-            m_vinDisplayControl.ShowVIN("-----------------", Font.Size);
+            m_vinDisplayControl.ShowVIN(StringConstants.EMPTY_VIN_MASK, Font.Size);
 
             // This tells the summary adaptor that no vehicle is confirmed after the panel is
             // emptied.
@@ -374,7 +374,7 @@ namespace BradaVio.ScannerApp
                     if (e.SenderType == ActionSelectionSMK.SenderType.VehicleSelectionProvider)
                         m_vinDisplayControl.ShowVIN(e.VINMask, Font.Size);
                     else
-                        m_vinDisplayControl.ShowVIN("-----------------", Font.Size);
+                        m_vinDisplayControl.ShowVIN(StringConstants.EMPTY_VIN_MASK, Font.Size);
                 }
             }
         }
@@ -385,9 +385,9 @@ namespace BradaVio.ScannerApp
 
             // Every control in the panel must be a MenuControl, because this foreach casts each
             // one and would throw otherwise.
-            foreach (MenuControl dispalyedMenuControl in m_flowLayoutPanel.Controls)
+            foreach (MenuControl displayedMenuControl in m_flowLayoutPanel.Controls)
             {
-                if (menuControl.Id == dispalyedMenuControl.Id)
+                if (menuControl.Id == displayedMenuControl.Id)
                     isMenuCurrentlyDisplayed = true;
             }
             return isMenuCurrentlyDisplayed;
@@ -423,8 +423,7 @@ namespace BradaVio.ScannerApp
                 size = graphics.MeasureString(m_instructionLabel.Text, Font).ToSize();
             // Example: a label at X 3 with text 200 pixels wide and a horizontal margin of 6
             // places the identification number at X 209.
-            Point newPoint = new Point(m_instructionLabel.Location.X + size.Width + m_instructionLabel.Margin.Horizontal, m_instructionLabel.Location.Y);
-            m_vinDisplayControl.Location = newPoint;
+            m_vinDisplayControl.Location = new Point(m_instructionLabel.Location.X + size.Width + m_instructionLabel.Margin.Horizontal, m_instructionLabel.Location.Y);
         }
 
         private void MenuControlOnOptionSelected(object sender, OptionSelectedEventArgs e)
@@ -447,8 +446,7 @@ namespace BradaVio.ScannerApp
                     //Title clicked on, remove all menus until we get to that control
                     if (e.SenderType == ActionSelectionSMK.SenderType.AutoNavigation && ChangeVehicleDetails != null)
                     {
-                        var menuChangeData = GetAutoNavigationData(e.Id);
-                        ChangeVehicleDetails(this, new ChangeVehicleEventArgs(menuChangeData));
+                        ChangeVehicleDetails(this, new ChangeVehicleEventArgs(GetAutoNavigationData(e.Id)));
                     }
                     else
                         SetupGoBackAutoNav(e, lastMenuControl, dbSelectionMenuAdaptor, false);

@@ -369,8 +369,7 @@ namespace BradaVio.ScannerApp
         private static CachedMenuTreeNode MoveBack(CachedMenuTreeNode node, List<CachedMenuTreeNode> path)
         {
             path.Add(node);
-            node = node.CachedParent;
-            return node;
+            return node.CachedParent;
         }
 
         public void Stop()

@@ -1,3 +1,4 @@
+using BradaVio.ScannerBridge;
 using BradaVio.ScannerBridge.VinSummary;
 
 namespace BradaVio.ScannerApp
@@ -32,11 +33,11 @@ namespace BradaVio.ScannerApp
             m_displayMessages[2] = string.Empty;
             m_displayMessages[3] = "Is this correct?";
 
-            if (VINSummary.SummaryType == 0)
+            if (VINSummary.SummaryType == BINOptionType.OLDSUMMARYSTYLE)
             {
                 errorMessage = this.FormatType0Summary(VINSummary);
             }
-            else if (VINSummary.SummaryType == 1)
+            else if (VINSummary.SummaryType == BINOptionType.NEWSUMMARYSTYLE)
             {
                 this.FormatType1Summary(VINSummary);
             }
@@ -60,15 +61,15 @@ namespace BradaVio.ScannerApp
             // If a question appears more than once, the last answer wins.
             for (int i = 0; i < VINSummary.VINSummaryItems.Count; i++)
             {
-                if (VINSummary.VINSummaryItems[i].Question == "YEAR")
+                if (VINSummary.VINSummaryItems[i].Question == BINOptionType.YEAR)
                 {
                     year = VINSummary.VINSummaryItems[i].Answer;
                 }
-                else if (VINSummary.VINSummaryItems[i].Question == "MODEL")
+                else if (VINSummary.VINSummaryItems[i].Question == BINOptionType.MODEL)
                 {
                     model = VINSummary.VINSummaryItems[i].Answer;
                 }
-                else if (VINSummary.VINSummaryItems[i].Question == "ENGINE")
+                else if (VINSummary.VINSummaryItems[i].Question == BINOptionType.ENGINE)
                 {
                     engine = VINSummary.VINSummaryItems[i].Answer;
                 }

@@ -15,7 +15,7 @@ namespace BradaVio.ScannerApp
 	internal class WorkspaceControl : UserControl
 	{
 		private IContainer components;
-		private SplitContainer splitContainer1;
+		private SplitContainer m_splitContainer;
 		private FlickerlessPanel m_backgroundImagePanel;
 		private MenuTreeView m_menuTreeView;
 		private LCDView m_lcdView;
@@ -46,7 +46,7 @@ namespace BradaVio.ScannerApp
 
 		private void InitializeComponent()
 		{
-			splitContainer1 = new SplitContainer();
+			m_splitContainer = new SplitContainer();
 			m_backgroundImagePanel = new FlickerlessPanel();
 			m_menuTreeView = new MenuTreeView();
 			m_dtcStatusSelectionView = new DTCStatusSelectionView();
@@ -61,23 +61,23 @@ namespace BradaVio.ScannerApp
 			m_toolstripMenuButton = new ToolStripButton();
 			m_selectNewVehicleToolStripButton = new ToolStripButton();
 			m_backgroundImagePanel.SuspendLayout();
-			splitContainer1.Panel1.SuspendLayout();
-			splitContainer1.Panel2.SuspendLayout();
-			splitContainer1.SuspendLayout();
+			m_splitContainer.Panel1.SuspendLayout();
+			m_splitContainer.Panel2.SuspendLayout();
+			m_splitContainer.SuspendLayout();
 			m_toolStrip.SuspendLayout();
 			SuspendLayout();
 			//
-			// splitContainer1
+			// m_splitContainer
 			//
-			splitContainer1.BorderStyle = BorderStyle.Fixed3D;
-			splitContainer1.Dock = DockStyle.Fill;
-			splitContainer1.Location = new Point(0, 25);
-			splitContainer1.Name = "splitContainer1";
-			splitContainer1.Panel1.Controls.Add(m_menuTreeView);
-			splitContainer1.Panel2.Controls.Add(m_backgroundImagePanel);
-			splitContainer1.Size = new Size(495, 317);
-			splitContainer1.SplitterDistance = 165;
-			splitContainer1.TabIndex = 0;
+			m_splitContainer.BorderStyle = BorderStyle.Fixed3D;
+			m_splitContainer.Dock = DockStyle.Fill;
+			m_splitContainer.Location = new Point(0, 25);
+			m_splitContainer.Name = "m_splitContainer";
+			m_splitContainer.Panel1.Controls.Add(m_menuTreeView);
+			m_splitContainer.Panel2.Controls.Add(m_backgroundImagePanel);
+			m_splitContainer.Size = new Size(495, 317);
+			m_splitContainer.SplitterDistance = 165;
+			m_splitContainer.TabIndex = 0;
 			//
 			// m_backgroundImagePanel
 			//
@@ -209,15 +209,15 @@ namespace BradaVio.ScannerApp
 			//
 			AutoScaleDimensions = new SizeF(6F, 13F);
 			AutoScaleMode = AutoScaleMode.Font;
-			Controls.Add(splitContainer1);
+			Controls.Add(m_splitContainer);
 			Controls.Add(m_toolStrip);
 			Name = "WorkspaceControl";
 			Size = new Size(495, 342);
 			FontChanged += WorkspaceControlOnFontChanged;
 			m_backgroundImagePanel.ResumeLayout(false);
-			splitContainer1.Panel1.ResumeLayout(false);
-			splitContainer1.Panel2.ResumeLayout(false);
-			splitContainer1.ResumeLayout(false);
+			m_splitContainer.Panel1.ResumeLayout(false);
+			m_splitContainer.Panel2.ResumeLayout(false);
+			m_splitContainer.ResumeLayout(false);
 			m_toolStrip.ResumeLayout(false);
 			m_toolStrip.PerformLayout();
 			ResumeLayout(false);
@@ -302,7 +302,7 @@ namespace BradaVio.ScannerApp
             }
             // The data workspace and troubleshooter windows take the full width, so the menu tree
             // pane is hidden for them.
-            splitContainer1.Panel1Collapsed = controlToShow == m_pidWorkspace || controlToShow is ITroubleshooterWindow;
+            m_splitContainer.Panel1Collapsed = controlToShow == m_pidWorkspace || controlToShow is ITroubleshooterWindow;
             foreach (Control control in m_backgroundImagePanel.Controls)
             {
                 // Every other hosted view is hidden. A control not held by this panel, such as the
@@ -310,7 +310,7 @@ namespace BradaVio.ScannerApp
                 control.Visible = (control == controlToShow);
             }
             // The menu tree only takes input when it is the requested view.
-            splitContainer1.Panel1.Enabled = controlToShow == m_menuTreeView;
+            m_splitContainer.Panel1.Enabled = controlToShow == m_menuTreeView;
             if (controlToShow == m_workspaceMenuView)
             {
                 // Don't allow changing the VehicleID in the middle of workspace activity
@@ -348,7 +348,7 @@ namespace BradaVio.ScannerApp
 	    private void m_toolstripMenuButton_Click(object sender, EventArgs e)
         {
             // This only toggles the pane. The next SwitchToView call sets it again.
-            splitContainer1.Panel1Collapsed = !splitContainer1.Panel1Collapsed;
+            m_splitContainer.Panel1Collapsed = !m_splitContainer.Panel1Collapsed;
         }
 
         private void m_selectNewVehicleToolStripButton_Click(object sender, EventArgs e)

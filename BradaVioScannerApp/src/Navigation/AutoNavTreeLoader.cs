@@ -11,9 +11,7 @@ namespace BradaVio.ScannerApp.Navigation
 
         public static AutoNavigationTree LoadAutoNavigationTree(string xmlFilePath)
         {
-            AutoNavTreeLoader loader = new AutoNavTreeLoader();
-            
-            return loader.Load(xmlFilePath);
+            return new AutoNavTreeLoader().Load(xmlFilePath);
         }
 
         public AutoNavigationTree Load(string xmlFilePath)
@@ -50,13 +48,11 @@ namespace BradaVio.ScannerApp.Navigation
             else if (xmlNode.Name == "selection-list")
                 throw new ApplicationException("Invalid attribute on selection-list node");
 
-            SelectionNode newNode;
             foreach (XmlNode xml in xmlNode.ChildNodes)
             {
                 if(xml.Name == "selection")
                 {
-                    newNode = ReadSelectionNode(xml);                
-                    newList.ChildNodes.Add(newNode);
+                    newList.ChildNodes.Add(ReadSelectionNode(xml));
                 }
                 else if(xml.NodeType != XmlNodeType.Comment)
                 {
